@@ -1,0 +1,10 @@
+namespace AutorizovanaKonverze.Database
+{
+    public static class Init
+    {
+        public static void InitApplication()
+        {
+            Versioning.CheckAndUpdateDatabase();
+        }
+    }
+}
