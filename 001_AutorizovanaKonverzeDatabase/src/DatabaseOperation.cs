@@ -10,7 +10,7 @@ namespace AutorizovanaKonverze.Database
   using System.Xml.Serialization;
 
   using AutorizovanaKonverze.Global;
-  using AutorizovanaKonverze.Global.Constants;
+  using static AutorizovanaKonverze.Global.Constants;
   using AutorizovanaKonverze.Global.Service;
   using AutorizovanaKonverze.Global.Utils;
 
@@ -105,7 +105,7 @@ namespace AutorizovanaKonverze.Database
         novaKonverze = new Konverze1();
         novaKonverze.DatumKonverze = _info.Evidence.Datum_provedeni_konverze;
         novaKonverze.DatumVstupnihoDokumentu = _file.SignitureDate;
-        if (_type == eConversionType.miEL)
+        if (_type == eConversionType.EL)
           novaKonverze.IdTypKonverze = (from a in db.Enum_TypKonverze where a.Typ == ("EL") select a.IdTypKonverze).First();
         else
           novaKonverze.IdTypKonverze = (from a in db.Enum_TypKonverze where a.Typ == ("LE") select a.IdTypKonverze).First();

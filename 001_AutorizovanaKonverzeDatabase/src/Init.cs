@@ -4,6 +4,7 @@ namespace AutorizovanaKonverze.Database
     {
         public static void InitApplication()
         {
+            DatabaseFile.CreateIfMissing();
             Versioning.CheckAndUpdateDatabase();
         }
     }

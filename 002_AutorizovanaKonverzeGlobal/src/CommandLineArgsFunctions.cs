@@ -7,8 +7,8 @@ namespace AutorizovanaKonverze.Global
     public enum eConversionType
     {
         None,
-        ElektronickaDoListinne,
-        ListinnaDoElektronicke
+        EL,
+        LE
     }
     public class cFileInfo
     {
@@ -52,9 +52,9 @@ namespace AutorizovanaKonverze.Global
     public enum eFileState
     {
         Ready,
-        Progress,
-        Converted,
-        Failed
+        Processing,
+        Processed,
+        Error
     }
 
     public class UpdateReport

@@ -24,12 +24,19 @@ namespace AutorizovanaKonverze.Global
         {
             // The trailing slash keeps this a directory path, so a file name can be appended
             // directly.
-            return Path.Combine(GetDataPathBase(), "AutorizovanaKonverze.Net/Documents/");
+            return CreatedDirectory(Path.Combine(GetDataPathBase(), "AutorizovanaKonverze.Net/Documents/"));
         }
 
         public static string GetScanStorePath()
         {
-            return Path.Combine(GetDataPathBase(), "AutorizovanaKonverze.Net/Scan/");
+            return CreatedDirectory(Path.Combine(GetDataPathBase(), "AutorizovanaKonverze.Net/Scan/"));
+        }
+
+        // The store folders are written into by file name, so they are created on first use.
+        private static string CreatedDirectory(string path)
+        {
+            Directory.CreateDirectory(path);
+            return path;
         }
 
         public static string GetLogFilePath()

@@ -166,7 +166,7 @@ namespace AutorizovanaKonverze.Service
 
             // A qualified certificate is required only for paper to electronic. Its serial number
             // and issuer go into the TSA details.
-            if (this._ConversionType == Global.eConversionType.ListinanesElektronicky && qualifiedCertificate == null)
+            if (this._ConversionType == Global.eConversionType.LE && qualifiedCertificate == null)
             {
                 rv.IsOk = false;
                 rv.ErrorMessage = "Při konverzi z listinné do elektronické podoby je kvalifikovaný certifikát";
@@ -178,7 +178,7 @@ namespace AutorizovanaKonverze.Service
 
             // Electronic to paper needs two posts: the filled form, then the service's reply to
             // it. The other type needs one post that carries the timestamp details.
-            if (this._ConversionType == Global.eConversionType.ElektronickyListinne)
+            if (this._ConversionType == Global.eConversionType.EL)
             {
                 //Krok 1 - EL
                 string rv1 = XMLoperations.Fill_EL_XML(CurrentResponce, info.Dolozka, info.Evidence, info.DetailSouboru,out failure);

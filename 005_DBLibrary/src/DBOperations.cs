@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.OleDb;
+using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
@@ -12,6 +12,7 @@ using SecurePackLibrary.Signing;
 using SecurePackLibrary.Verification;
 using SBX509;
 using SBTSPClient;
+using Crypto2 = AutorizovanaKonverze.Global.Utils.Crypto2;
 
 namespace DBLibrary
 {
@@ -208,7 +209,7 @@ namespace DBLibrary
 			// guards then stop an empty group being emitted on that pass.
 			int currentMulID = -1, currentFileID = -1, currentGenVerID = -1, currentTmsVerID = -1;
 			string description = null;
-			DateTime time = DateTime.MinValue; TimeType timeType = TimeType.UTC;
+			DateTime time = DateTime.MinValue; TimeType timeType = TimeType.LocalMachine;
 			bool isUnPairFile = false; string unpairFileN = null, unpairFileGuid = null;
 			bool isSigNotTms = false, sigStatReceived = false;
 			bool sigCertIsSigner = false, isSignerCert = false;
@@ -667,7 +668,7 @@ namespace DBLibrary
 			var CACertTA = new DBLibrary.SecurePackDataSetTableAdapters.CustomCACertTableAdapter();
 			var CACertDT = CACertTA.GetDataByUserLogin(userLogin,qualified);
 			TElX509Certificate[] result = new TElX509Certificate[CACertDT.Count];
-			using (var crypto = new SecurePackLibrary.Crypto2())
+			using (var crypto = new Crypto2())
 			{
 				int i = 0;
 				foreach (var certRow in CACertDT)
@@ -729,42 +730,42 @@ namespace DBLibrary
 		/// The new identity is copied into column 0, the key, after a successful insert. Child rows
 		/// added later then reference the real database ID.
 		/// </summary>
-		private static void mulSigTA_RowUpdated(object sender, OleDbRowUpdatedEventArgs e)
+		private static void mulSigTA_RowUpdated(object sender, RowUpdatedEventArgs e)
 		{
 			if (e.StatementType == StatementType.Insert && e.Status == UpdateStatus.Continue)
 				e.Row[0] = mulSigTA.Identity();
 		}
-		private static void fileToSignTA_RowUpdated(object sender, OleDbRowUpdatedEventArgs e)
+		private static void fileToSignTA_RowUpdated(object sender, RowUpdatedEventArgs e)
 		{
 			if (e.StatementType == StatementType.Insert && e.Status == UpdateStatus.Continue)
 				e.Row[0] = fileToSignTA.Identity();
 		}
-		private static void createdSigTA_RowUpdated(object sender, OleDbRowUpdatedEventArgs e)
+		private static void createdSigTA_RowUpdated(object sender, RowUpdatedEventArgs e)
 		{
 			if (e.StatementType == StatementType.Insert && e.Status == UpdateStatus.Continue)
 				e.Row[0] = createdSigTA.Identity();
 		}
-		private static void savedFileTA_RowUpdated(object sender, OleDbRowUpdatedEventArgs e)
+		private static void savedFileTA_RowUpdated(object sender, RowUpdatedEventArgs e)
 		{
 			if (e.StatementType == StatementType.Insert && e.Status == UpdateStatus.Continue)
 				e.Row[0] = savedFileTA.Identity();
 		}
-		private static void mulVerTA_RowUpdated(object sender, OleDbRowUpdatedEventArgs e)
+		private static void mulVerTA_RowUpdated(object sender, RowUpdatedEventArgs e)
 		{
 			if (e.StatementType == StatementType.Insert && e.Status == UpdateStatus.Continue)
 				e.Row[0] = mulVerTA.Identity();
 		}
-		private static void verFileTA_RowUpdated(object sender, OleDbRowUpdatedEventArgs e)
+		private static void verFileTA_RowUpdated(object sender, RowUpdatedEventArgs e)
 		{
 			if (e.StatementType == StatementType.Insert && e.Status == UpdateStatus.Continue)
 				e.Row[0] = verFileTA.Identity();
 		}
-		private static void verSigTA_RowUpdated(object sender, OleDbRowUpdatedEventArgs e)
+		private static void verSigTA_RowUpdated(object sender, RowUpdatedEventArgs e)
 		{
 			if (e.StatementType == StatementType.Insert && e.Status == UpdateStatus.Continue)
 				e.Row[0] = verSigTA.Identity();
 		}
-		private static void verCertTA_RowUpdated(object sender, OleDbRowUpdatedEventArgs e)
+		private static void verCertTA_RowUpdated(object sender, RowUpdatedEventArgs e)
 		{
 			if (e.StatementType == StatementType.Insert && e.Status == UpdateStatus.Continue)
 				e.Row[0] = verCertTA.Identity();

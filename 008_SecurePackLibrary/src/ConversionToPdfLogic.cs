@@ -118,17 +118,17 @@ namespace SecurePackLibrary
 				{
 					case PDFConversionType.PDFCreator:
 						{
-							typPdfKonverze = WPdfConvertor.TypPdfKonverze.pkPdfCreator;
+							typPdfKonverze = WPdfConvertor.TypPdfKonverze.PDFCreatorPrinter;
 							break;
 						}
 					case PDFConversionType.MSOffice2007:
 						{
-							typPdfKonverze = WPdfConvertor.TypPdfKonverze.pkMSOffice2007;
+							typPdfKonverze = WPdfConvertor.TypPdfKonverze.Office2007AddIn;
 							break;
 						}
 					case PDFConversionType.OpenOffice:
 						{
-							typPdfKonverze = WPdfConvertor.TypPdfKonverze.pkOpenOffice;
+							typPdfKonverze = WPdfConvertor.TypPdfKonverze.OpenOffice;
 							break;
 						}
 					default:

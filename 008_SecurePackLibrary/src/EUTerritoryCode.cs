@@ -74,6 +74,8 @@ namespace SecurePackLibrary
     [Description("Slovensko")]
     SK,
     [Description("Velká Británie")]
-    UK
+    UK,
+    [Description("Evropská unie")]
+    EU
   }
 }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using SecurePack.Controls;
 using System.IO;
 using System.ComponentModel;
-using SecurePack.TSP;
 using System.Reflection;
 
 namespace SecurePack

@@ -75,7 +75,8 @@ namespace SecurePack
         public string Link;
         public string Note;
 
-        private static string address1 = "http://updates.example/version.xml";
+        // appSettings "UpdateVersionUrl" (SecurePack.exe.config) nahradí výchozí adresu.
+        private static string address1 = System.Configuration.ConfigurationSettings.AppSettings["UpdateVersionUrl"] ?? "http://updates.example/version.xml";
         private static string address2 = "";
 
 

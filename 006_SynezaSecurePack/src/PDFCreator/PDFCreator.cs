@@ -212,7 +212,8 @@ namespace Syneza.SecurePack.PDFCreator
             // This applies only to the timer started by the parameterless RunTimer. If that timer
             // has already run out, m_oTimer still refers to the disposed timer and is disposed
             // again.
-            m_oTimer.Dispose();
+            // Null when the timer thread has not reached RunTimer yet.
+            if (m_oTimer != null) m_oTimer.Dispose();
             m_oTimer = null;
             log.WriteLn("- timer byl zastaven.");
 

@@ -299,7 +299,13 @@ XLS + "|" + XLSX + "|" +
             {
                 try
                 {
-                    StartOpenOffice(out errortext);
+                    // bootstrap() below starts the office itself when this launch fails, so the
+                    // launch error is only logged and does not mark the conversion as failed.
+                    string startError;
+                    if (!StartOpenOffice(out startError))
+                    {
+                        debug.WriteLn(startError);
+                    }
                     // get the Office
                     unoidl.com.sun.star.uno.XComponentContext xLocalContext = uno.util.Bootstrap.bootstrap();
 
@@ -322,7 +328,7 @@ XLS + "|" + XLSX + "|" +
                     }
 
                     // output document
-                    destinationfile = Path.GetDirectoryName(sourcefilename) + destinationfile + ".tmp";
+                    destinationfile = Path.Combine(Path.GetDirectoryName(sourcefilename), destinationfile + ".tmp");
                     saveDocument(oDoc, PathConverter(destinationfile));
 
                     // The document is released before terminate closes the office, so the next

@@ -33,7 +33,7 @@ namespace Syneza.SecurePack.PDFCreator
   /// <summary>
   /// Watchdog that polls for a particular warning window and stops after a fixed number of ticks.
   /// </summary>
-  static class Tim4OO
+  static class OpenOfficeTimer
   {
     //inicializace
     private static WDebugSupp log;
@@ -67,7 +67,8 @@ namespace Syneza.SecurePack.PDFCreator
     internal static void StopTimer()
     {
       // Stop timer
-      m_oTimer.Dispose();
+      // Null when the timer thread has not reached RunTimer yet.
+      if (m_oTimer != null) m_oTimer.Dispose();
       m_oTimer = null;
     }
 

@@ -4,10 +4,6 @@ using SBUtils;
 using SBX509;
 using SBTSPClient;
 
-using Syneza.SecurePack.ZFOServices;
-using Syneza.SecurePack.Versions;
-
-using SecurePack.Language;
 
 
 namespace SecurePack

@@ -21,6 +21,7 @@ using SBPDF;
 using SBPDFSecurity;
 using SBUtils;
 using SBSimpleSSL;
+using Crypto2 = AutorizovanaKonverze.Global.Utils.Crypto2;
 
 namespace SecurePackLibrary.Signing
 {
@@ -936,7 +937,7 @@ namespace SecurePackLibrary.Signing
                 neededCert = timestampConfig.Cert;
                 httpCli.OnCertificateNeededEx += HTTPClient_OnCertificateNeededEx;
             }
-            else if (timestampConfig.AuthType == AuthentificationMode.password)
+            else if (timestampConfig.AuthType == AuthentificationMode.nameAndPassword)
             {
                 httpCli.RequestParameters.Username = timestampConfig.Name;
                 httpCli.RequestParameters.Password = timestampConfig.Password;

@@ -17,7 +17,6 @@ using SBPDFSecurity;
 using SBPDF;
 
 using SecurePack;
-using SecurePack.Language;
 
 using SecurePackLibrary;
 using SBCustomCertStorage;
@@ -264,7 +263,7 @@ namespace SecurePackLibrary.Verification
 				{
 					this.verificationResult = verificationResult;
 
-					if (this.verificationResult != VerificationResultEnum.Valid)
+					if (this.verificationResult != VerificationResultEnum.Ok)
 					{
 						// InvalidDigest means the content does not match. Every other failure is
 						// reported as a corrupted signature.
@@ -522,7 +521,7 @@ namespace SecurePackLibrary.Verification
 						{
 							verificationResult = (VerificationResultEnum)verifier.Verify(cms, dataFile, 0);
 
-							if (verificationResult == VerificationResultEnum.Valid)
+							if (verificationResult == VerificationResultEnum.Ok)
 							{
 								isIntegrity = true;
 							}
@@ -547,7 +546,7 @@ namespace SecurePackLibrary.Verification
 		/// </summary>
 		public override void SetCertificateValidation()
 		{
-			if (verificationResult != VerificationResultEnum.Valid)
+			if (verificationResult != VerificationResultEnum.Ok)
 			{
 				return;
 			}

@@ -67,12 +67,12 @@ namespace SecurePack.Controls
 
         if (this.optCertFromStore.CheckedIndex == 0)
         {
-          cfg.CertSource = CertSource.FromStore;
+          cfg.CertSource = CertSource.store;
           cfg.CertThumbprint = Cert.GetCertThumbprint(SelectedCertificate);
         }
         else
         {
-          cfg.CertSource = CertSource.FromFile;
+          cfg.CertSource = CertSource.file;
           cfg.CertFileName = this.tbCertFilePath.Value;
           cfg.CertFilePassword = this.tbCertFilePassword.Value;
         }
@@ -81,7 +81,7 @@ namespace SecurePack.Controls
       }
       set
       {
-        if (value.CertSource == CertSource.FromStore)
+        if (value.CertSource == CertSource.store)
         {
           this.certSelectionGrid1._PreSelectCertificate(value.CertThumbprint);
         }
@@ -101,9 +101,9 @@ namespace SecurePack.Controls
       get
       {
         if (this.optCertFromFile.CheckedIndex == 0)
-          return CertSource.FromFile;
+          return CertSource.file;
         else
-          return CertSource.FromStore;
+          return CertSource.store;
       }
     }
 
@@ -184,7 +184,7 @@ namespace SecurePack.Controls
 
     public static void ShowSignErrorMessage(CertSource certSource)
     {
-      if (certSource == CertSource.FromStore)
+      if (certSource == CertSource.store)
       {
         MessageBox.Show("Vybraným certifikátem nelze dokument podepsat.",
         "Chyba",

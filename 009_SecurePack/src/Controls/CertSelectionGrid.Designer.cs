@@ -262,7 +262,7 @@ namespace SecurePack.Controls
             this.gridCertInStore.GridDispose += new System.EventHandler<System.EventArgs>(this.ultraGrid1_GridDispose);
             this.gridCertInStore.AfterSelectChange += new Infragistics.Win.UltraWinGrid.AfterSelectChangeEventHandler(this.gridCertInStore_AfterSelectChange);
 
-            this.certInStoreBindingSource.DataSource = typeof(DBLibrary.SOURCE.BL.MeldeVik.CertInStore);
+            this.certInStoreBindingSource.DataSource = typeof(CertInStore);
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.gridCertInStore);

@@ -1,11 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using DBLibrary.SOURCE.BL.MeldeVik;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using SBX509;
-using SecurePack.DataMng;
 using SecurePackLibrary;
 
 #pragma warning disable 1591

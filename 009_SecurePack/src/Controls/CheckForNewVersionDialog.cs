@@ -5,11 +5,10 @@ namespace SecurePack.Controls
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using SecurePack.Forms;
+	using Version = SecurePack.Version;
 	using Infragistics.Win.Misc;
 	using Infragistics.Win;
 	using Infragistics.Win.UltraWinEditors;
-	using DBLibrary;
-	using DBLibrary.DBStructures;
 
 	/// <summary>
 	/// Summary description for CheckForNewVersionDialog.

@@ -1,5 +1,4 @@
 using Infragistics.Win.UltraWinProgressBar;
-using SecurePack.Controls.Sign.Dialogs;
 using SecurePackCommon;
 using System.Diagnostics;
 using System.Collections.Generic;
@@ -57,7 +56,7 @@ namespace SecurePack.Controls
         public void _Convert()
         {
             // Unknown means no converter is available, so nothing can be converted.
-            if (m_PDFConversionType == PDFConversionType.Unknown)
+            if (m_PDFConversionType == PDFConversionType.None)
             {
                 System.Windows.Forms.MessageBox.Show("Není k dispozici žádný konvertor!",
                         "Konverze PDF",

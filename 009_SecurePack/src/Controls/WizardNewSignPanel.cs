@@ -15,13 +15,10 @@ using SecurePackLibrary;
 using SecurePackLibrary.Signing;
 using Infragistics.Win;
 using SBXAdES;
-using SecurePackLibrary.Configuration;
 using SBConstants;
 using SBXMLEnc;
 using Microsoft.Win32;
 using Infragistics.Win.UltraWinListView;
-using SecurePackCommon.Files;
-using SecurePackCommon.ExceptionHandling;
 using SecurePackCommon.Logging;
 
 namespace SecurePack.Controls
@@ -398,17 +395,17 @@ namespace SecurePack.Controls
             }
         }
 
-        private bool IsConvertorAvailable(SecurePackLibrary.Configuration.PDFConversionType convertor)
+        private bool IsConvertorAvailable(PDFConversionType convertor)
         {
             switch (convertor)
             {
                 case PDFConversionType.PDFCreator:
                     return ConversionToPdfLogic._IsInstalledPDFCreator();
-                case PDFConversionType.MicrosoftOffice:
+                case PDFConversionType.MSOffice2007:
                     return ConversionToPdfLogic._IsInstalledWordAndExcel();
                 case PDFConversionType.OpenOffice:
                     return ConversionToPdfLogic._IsInstalledOpenOffice();
-                // NotSelected and any other value count as unavailable.
+                // None and any other value count as unavailable.
                 default:
                     return false;
             }
@@ -649,11 +646,11 @@ namespace SecurePack.Controls
                     e.AddCertsToStorage(DBOperations.SelectCACerts(SMainForm._Instance._LoggedUser.Login, ((_CACertPhase == CACertPhase.QCA))), true);
                     break;
                 case CACertPhase.DownloadQCA:
-                    SecurePackLibrary.Configuration.SignerCertConfig signerConfig = this.signatureSettings._SignConfig.SignerCertificate;
+                    SignerCertConfig signerConfig = this.signatureSettings._SignConfig.SignerCertificate;
                     try
                     {
                         // Zjistime země vydání aktuálního certifikátu.
-                        EUTerritoryCode countryCode = (EUTerritoryCode)Enum.Parse(typeof(EUTerritoryCode), CertUtils.GetTElX509StoreCertificate(CertSource.atCurrentUserMyStore, signerConfig.CurrentCertThumbprint).SubjectName.Country);
+                        EUTerritoryCode countryCode = (EUTerritoryCode)Enum.Parse(typeof(EUTerritoryCode), CertUtils.GetTElX509StoreCertificate(CertSource.store, signerConfig.CurrentCertThumbprint).SubjectName.Country);
                         // Stažení certifikátů od poskytovatelů pro danou zemi
                         e.AddCertsToStorage(SecurePackLibrary.CertIQ.GetCACertificates(countryCode), true);
                     }
@@ -752,14 +749,14 @@ namespace SecurePack.Controls
 
             ConfigUser configUser = SMainForm._Instance._ConfigUser;
 
-            SecurePackLibrary.Configuration.SignatureConfig signatureConfig = this.signatureSettings._SignConfig;
+            SignatureConfig signatureConfig = this.signatureSettings._SignConfig;
 
             // With no thumbprint selected, nothing is looked up and the wizard stays on the
             // settings view.
             if (String.IsNullOrEmpty(signatureConfig.SignerCertificate.CurrentCertThumbprint))
                 return "Není vybrán certifikát pro podpis!";
 
-            TElX509Certificate selectedCertificateGui = CertUtils.GetTElX509StoreCertificate(CertSource.atCurrentUserMyStore, signatureConfig.SignerCertificate.CurrentCertThumbprint);
+            TElX509Certificate selectedCertificateGui = CertUtils.GetTElX509StoreCertificate(CertSource.store, signatureConfig.SignerCertificate.CurrentCertThumbprint);
 
             // An expired or not yet valid certificate is logged with its details, and signing does
             // not start.
@@ -779,7 +776,7 @@ namespace SecurePack.Controls
             // Keeps the configuration of this run for the _SignatureConfig property.
             this.m_SignatureConfig = signatureConfig;
 
-            TElX509Certificate selectedCertificate = CertUtils.GetTElX509StoreCertificate(CertSource.atCurrentUserMyStore, signatureConfig.SignerCertificate.CurrentCertThumbprint);
+            TElX509Certificate selectedCertificate = CertUtils.GetTElX509StoreCertificate(CertSource.store, signatureConfig.SignerCertificate.CurrentCertThumbprint);
             MultipleSigning multipleSigning = new MultipleSigning(
                     selectedCertificate.SubjectName.CommonName,
                     SMainForm._Instance._LoggedUser.UserGuid,
@@ -787,7 +784,7 @@ namespace SecurePack.Controls
                     this.chkConvertToPDF.Value,
                     listView1._SelectedFiles.ToArray(),
                     selectedCertificate,
-                    CertUtils.GetX509StoreCertificate(CertSource.atCurrentUserMyStore, signatureConfig.SignerCertificate.CurrentCertThumbprint),
+                    CertUtils.GetX509StoreCertificate(CertSource.store, signatureConfig.SignerCertificate.CurrentCertThumbprint),
                     SMainForm._Instance._ConfigUser.Config.Misc.TimeConfig,
                     signatureConfig.XmlSignatureConfig,
                     signatureConfig.ZfoSignature,
@@ -838,7 +835,7 @@ namespace SecurePack.Controls
                 // shows a dialog. The checkbox is still turned off in both cases.
                 if (m_IsLoaded)
                 {
-                    if (SMainForm._Instance._ConfigUser.Config.Conversion == PDFConversionType.NotSelected)
+                    if (SMainForm._Instance._ConfigUser.Config.Conversion == PDFConversionType.None)
                     {
                         System.Windows.Forms.MessageBox.Show("Není vybrán PDF konvertor.", "Konverze PDF",
                             System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);

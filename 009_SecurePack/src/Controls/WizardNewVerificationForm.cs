@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
-using SecurePack.ListView;
+using static SecurePack.Controls.ListView;
 
 namespace SecurePack.Controls
 {

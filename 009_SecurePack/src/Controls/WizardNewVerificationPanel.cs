@@ -6,16 +6,11 @@ using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinTabControl;
 using DBLibrary;
-using DBLibrary.DataSetOperations;
-using DBLibrary.Filters;
 using SecurePack.Controls.Verification;
 using SecurePackCommon;
-using SecurePackCommon.BasicDataStructures;
-using SecurePackCommon.ConfigFiles;
 using SecurePackLibrary;
 using SecurePackLibrary.Verification;
 using SecurePackCommon.Logging;
-using SecurePackLibrary.Verification.Verifications;
 
 namespace SecurePack.Controls
 {

@@ -593,8 +593,8 @@ namespace SecurePack.MainForms
                 configUser.Config.Signature = (SignatureConfig)signatureConfig;
                 mss = DBOperations.SelectMultipleSigning(
                     configUser.UserGuid,
-                    CertUtils.GetTElX509StoreCertificate(CertSource.User, configUser.Config.Signature.SignerCertificate.CurrentCertThumbprint),
-                    CertUtils.GetX509StoreCertificate(CertSource.User, configUser.Config.Signature.SignerCertificate.CurrentCertThumbprint),
+                    CertUtils.GetTElX509StoreCertificate(CertSource.store, configUser.Config.Signature.SignerCertificate.CurrentCertThumbprint),
+                    CertUtils.GetX509StoreCertificate(CertSource.store, configUser.Config.Signature.SignerCertificate.CurrentCertThumbprint),
                     configUser.Config.Misc.TimeConfig,
                     configUser.Config.Signature.XmlSignatureConfig,
                     configUser.Config.Signature.ZfoSignature,

@@ -9,7 +9,6 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinEditors;
 
 
-using UltraGrid2;
 
 
 namespace SecurePack.Controls.CA

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using SecurePack.Globals;
 using Infragistics.Win.UltraWinTabControl;
 
 namespace SecurePack.Controls.Settings
@@ -85,8 +84,8 @@ namespace SecurePack.Controls.Settings
             chkMaximizeAfterStartUp.Value = m_GlobalConf.StartMaximized;
             chkStartWithWindows.Value = m_GlobalConf.StartWithWindows;
 
-            // Checked only for tmNTPserver. Every other time type shows as unchecked.
-            chkUseNTPTime.Value = m_GlobalConf.TimeConfig.TimeType == TimeType.tmNTPserver;
+            // Checked only for NTP. Every other time type shows as unchecked.
+            chkUseNTPTime.Value = m_GlobalConf.TimeConfig.TimeType == TimeType.NTP;
             cboHostList.Value_text = m_GlobalConf.TimeConfig.NTPserverHostAddr;
         }
 
@@ -101,9 +100,9 @@ namespace SecurePack.Controls.Settings
             m_GlobalConf.CheckForNewVersionOnStartup = chkCheckForUpdatesAfterStartUp.Value;
             m_GlobalConf.StartMaximized = chkMaximizeAfterStartUp.Value;
             m_GlobalConf.StartWithWindows = chkStartWithWindows.Value;
-            // An unchecked box always saves tmLocalMachine. Any other loaded TimeType is turned
-            // into tmLocalMachine on the next read.
-            m_GlobalConf.TimeConfig.TimeType = chkUseNTPTime.Value ? TimeType.tmNTPserver : TimeType.tmLocalMachine;
+            // An unchecked box always saves LocalMachine. Any other loaded TimeType is turned
+            // into LocalMachine on the next read.
+            m_GlobalConf.TimeConfig.TimeType = chkUseNTPTime.Value ? TimeType.NTP : TimeType.LocalMachine;
             m_GlobalConf.TimeConfig.NTPserverHostAddr = cboHostList.Value_text;
         }
 

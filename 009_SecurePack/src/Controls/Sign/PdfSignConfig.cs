@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using SecurePack.Update;
 using Infragistics.Win.UltraWinTabControl;
-using SecurePack.DatabaseAnalytic.Crypto;
-using BasixCrypto;
 using System.Windows.Forms.Design;
 using System.Drawing.Design;
 using SecureBlackbox.PDF;
@@ -47,9 +44,9 @@ namespace SecurePack.Controls.Sign
             Dictionary<int, string> combodata = new Dictionary<int, string>();
 
             //naplneni comboboxu
-            combodata.Add(((int)PDFSignatureType.psRecSign), PDFSignatureType.psRecSign.ToStringDescription());
-            combodata.Add(((int)PDFSignatureType.psRecSignWithUnsigned), PDFSignatureType.psRecSignWithUnsigned.ToStringDescription());
-            combodata.Add(((int)PDFSignatureType.psSingleSign), PDFSignatureType.psSingleSign.ToStringDescription());
+            combodata.Add(((int)PDFSignatureType.Invisible), PDFSignatureType.Invisible.ToStringDescription());
+            combodata.Add(((int)PDFSignatureType.Visible), PDFSignatureType.Visible.ToStringDescription());
+            combodata.Add(((int)PDFSignatureType.MDP), PDFSignatureType.MDP.ToStringDescription());
 
             //nastaveni datasourcu
             cboSignatureType._SetCustomDataSource(combodata, false);
@@ -85,16 +82,16 @@ namespace SecurePack.Controls.Sign
             {
                 switch (cboSignatureType.Value)
                 {
-                    case (int)PDFSignatureType.psRecSign:
-                        return PDFSignatureType.psRecSign;
-                    case (int)PDFSignatureType.psRecSignWithUnsigned:
-                        return PDFSignatureType.psRecSignWithUnsigned;
-                    case (int)PDFSignatureType.psSingleSign:
-                        return PDFSignatureType.psSingleSign;
+                    case (int)PDFSignatureType.Invisible:
+                        return PDFSignatureType.Invisible;
+                    case (int)PDFSignatureType.Visible:
+                        return PDFSignatureType.Visible;
+                    case (int)PDFSignatureType.MDP:
+                        return PDFSignatureType.MDP;
                     default:
-                        // Falls back to psRecSign when the combo holds no value or one not added
+                        // Falls back to Invisible when the combo holds no value or one not added
                         // by FillCombo.
-                        return PDFSignatureType.psRecSign;
+                        return PDFSignatureType.Invisible;
                 }
             }
         }
@@ -181,9 +178,9 @@ namespace SecurePack.Controls.Sign
         private void cboSignatureType_SelectionChanged(object sender, EventArgs e)
         {
             // Relies on the numeric order of PDFSignatureType. Only types whose value is above
-            // psRecSign enable the signature box button. Reordering or adding combo items does not
+            // Invisible enable the signature box button. Reordering or adding combo items does not
             // change this test.
-            btnShowPDFWidgetSettings.Enabled = (cboSignatureType.Value > (int)PDFSignatureType.psRecSign);
+            btnShowPDFWidgetSettings.Enabled = (cboSignatureType.Value > (int)PDFSignatureType.Invisible);
         }
 
         private void btnShowPDFWidgetSettings_Click(object sender, EventArgs e)

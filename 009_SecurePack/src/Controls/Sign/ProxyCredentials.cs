@@ -30,17 +30,17 @@ namespace SecurePack.Controls.Sign
             switch (optCustomProxyAuth.CheckedIndex)
             {
                 case 0:
-                    type = AuthType.DefaultSystem;
+                    type = AuthType.windows;
                     tbCustomName.Enabled = false;
                     tbCustomPass.Enabled = false;
                     break;
                 case 1:
-                    type = AuthType.None;
+                    type = AuthType.none;
                     tbCustomName.Enabled = false;
                     tbCustomPass.Enabled = false;
                     break;
                 case 2:
-                    type = AuthType.Custom;
+                    type = AuthType.custom;
                     tbCustomName.Enabled = true;
                     tbCustomPass.Enabled = true;
                     break;
@@ -64,7 +64,7 @@ namespace SecurePack.Controls.Sign
 
                 // Name and password are copied only for Custom. Other types leave them at the
                 // ProxySettings defaults.
-                if (type == AuthType.Custom)
+                if (type == AuthType.custom)
                 {
                     c.Name = tbCustomName.Value;
                     c.Password = tbCustomPass.Value;
@@ -79,17 +79,17 @@ namespace SecurePack.Controls.Sign
                 // already changed.
                 switch (type)
                 {
-                    case AuthType.DefaultSystem:
+                    case AuthType.windows:
                         optCustomProxyAuth.CheckedIndex = 0;
                         tbCustomName.Enabled = false;
                         tbCustomPass.Enabled = false;
                         break;
-                    case AuthType.None:
+                    case AuthType.none:
                         optCustomProxyAuth.CheckedIndex = 1;
                         tbCustomName.Enabled = false;
                         tbCustomPass.Enabled = false;
                         break;
-                    case AuthType.Custom:
+                    case AuthType.custom:
                         optCustomProxyAuth.CheckedIndex = 2;
                         tbCustomName.Text = value.Name;
                         tbCustomPass.Text = value.Password;
@@ -108,7 +108,7 @@ namespace SecurePack.Controls.Sign
         /// </summary>
         public bool ValidateForm()
         {
-            if (type == AuthType.Custom)
+            if (type == AuthType.custom)
             {
                 if (string.IsNullOrEmpty(tbCustomName.Value))
                 {

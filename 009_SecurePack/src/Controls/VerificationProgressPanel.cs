@@ -1,0 +1,9 @@
+namespace SecurePack.Controls
+{
+    /// <summary>
+    /// Průběh ověřování (stejný panel jako při podepisování).
+    /// </summary>
+    public class VerificationProgressPanel : SignProgressPanel
+    {
+    }
+}
