@@ -92,7 +92,7 @@ namespace AutorizovanaKonverze.GUI
                 SystemDialogs.ShowError("Přihlášený uživatel musí mít vyplněné heslo pro spojení s Czechpointem");
             else if (user.KomercniCertifikat == null || Utils.CertUtils.GetX509Certificate(user.KomercniCertifikat.Umisteni, user.KomercniCertifikat.Heslo, user.KomercniCertifikat.Otisk) == null)
                 SystemDialogs.ShowError("Přihlášený uživatel musí mít přiřazený komereční certifikát pro provádění konverzí");
-            else if (conversionType == eConversionType.IntoGuaranteedConversionOfDocument && (user.KvalifikovanyCertifikat == null || Utils.CertUtils.GetX509Certificate(user.KvalifikovanyCertifikat.Umisteni, user.KvalifikovanyCertifikat.Heslo, user.KvalifikovanyCertifikat.Otisk) == null))
+            else if (conversionType == eConversionType.LE && (user.KvalifikovanyCertifikat == null || Utils.CertUtils.GetX509Certificate(user.KvalifikovanyCertifikat.Umisteni, user.KvalifikovanyCertifikat.Heslo, user.KvalifikovanyCertifikat.Otisk) == null))
                 SystemDialogs.ShowError("Přihlášený uživatel musí mít přiřazený kvalifikovaný certifikát pro provádění konverzí");
             else
                 result = true;

@@ -67,7 +67,7 @@ namespace AutorizovanaKonverze.GUI
             // 
             // conversionSettings
             // 
-            this.conversionSettings.ConversionType = Global.eConversionType.PDF;
+            this.conversionSettings.ConversionType = Global.eConversionType.None;
             this.conversionSettings.Dock = System.Windows.Forms.DockStyle.Fill;
             this.conversionSettings.Location = new System.Drawing.Point(0, 0);
             this.conversionSettings.Name = "conversionSettings";

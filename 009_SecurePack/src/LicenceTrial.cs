@@ -17,8 +17,8 @@ namespace SecurePack
 
         }
 
-        static readonly string trialLicenseDirectory = Paths.LicenceDir;
-        static readonly string trialLicenseFile = Paths.LicenceTrialFilename;
+        static readonly string trialLicenseDirectory = SecurePackCommon.Paths.LicenceDir;
+        static readonly string trialLicenseFile = SecurePackCommon.Paths.LicenceTrialFilename;
 
         public void Save()
         {

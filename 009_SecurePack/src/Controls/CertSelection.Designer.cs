@@ -36,7 +36,7 @@ namespace SecurePack.Controls
             Infragistics.Win.ValueListItem valueListItem1 = new Infragistics.Win.ValueListItem();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.optCertFromStore = new Infragistics.Win.UltraWinEditors.UltraOptionSet();
-            this.btnBrowse = new Bramero.Controls.UltraButton2();
+            this.btnBrowse = new SecurePack.Controls.UltraButton2();
             this.optCertFromFile = new Infragistics.Win.UltraWinEditors.UltraOptionSet();
             this.pnlCertFromFileControls = new Infragistics.Win.Misc.UltraPanel();
             this.tbCertFilePath = new SecurePack.Controls.TextEditor();
@@ -165,7 +165,7 @@ namespace SecurePack.Controls
             this.certSelectionGrid1._AllowContextMenu = false;
             this.certSelectionGrid1._AllowFiltering = Infragistics.Win.DefaultableBoolean.True;
             this.certSelectionGrid1._AllowMultiselect = false;
-            this.certSelectionGrid1._AlwaysSelectRowAfterInitMode = Bramero.Controls.UltraGrid2.RowSelectionMode.none;
+            this.certSelectionGrid1._AlwaysSelectRowAfterInitMode = SecurePack.Controls.UltraGrid2.RowSelectionMode.none;
             this.certSelectionGrid1._ShowGroupPanel = false;
             this.certSelectionGrid1._ShowRowCountInfo = false;
             this.certSelectionGrid1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -207,6 +207,6 @@ namespace SecurePack.Controls
         private Infragistics.Win.Misc.UltraPanel pnlCertFromStoreControls;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
         private Infragistics.Win.Printing.UltraPrintDocument ultraPrintDocument1;
-        private Bramero.Controls.UltraButton2 btnBrowse;
+        private SecurePack.Controls.UltraButton2 btnBrowse;
     }
 }

@@ -22,7 +22,7 @@ namespace SecurePack.Controls
         public LoginDialog()
         {
             InitializeComponent();
-            pbDialogLogo.Image = Properties.Resources.MeldeVikLoginLogo;
+            pbDialogLogo.Image = Properties.Resources.VerisignITLoginLogo;
         }
 
         public User UserToLog

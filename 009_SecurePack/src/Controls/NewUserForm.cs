@@ -222,7 +222,7 @@ namespace SecurePack.Controls
         public NewUserForm(out User user)
         {
             InitializeComponent();
-            this.pbDialogLogo.Image = Properties.Resources.MeldeVikLoginLogo;
+            this.pbDialogLogo.Image = Properties.Resources.VerisignITLoginLogo;
             m_User = new User();
             user = m_User;
             m_IsAccountUpdate = false;
@@ -231,7 +231,7 @@ namespace SecurePack.Controls
         public NewUserForm(out User updates_user, User user)
         {
             InitializeComponent();
-            this.pbDialogLogo.Image = Properties.Resources.MeldeVikLoginLogo;
+            this.pbDialogLogo.Image = Properties.Resources.VerisignITLoginLogo;
             m_User = user;
             updates_user = m_User;
 

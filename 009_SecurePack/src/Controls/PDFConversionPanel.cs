@@ -198,7 +198,7 @@ namespace SecurePack.Controls
                     }
                     catch (Exception ex)
                     {
-                        Logging.Log.Error(ex);
+                        SecurePackCommon.Logging.Log.Error(ex);
                         // Rethrown so the outer handler logs the file name and marks the run as
                         // failed. The loop then goes on with the next file.
                         throw;
@@ -208,7 +208,7 @@ namespace SecurePack.Controls
                 }
                 catch (Exception exception)
                 {
-                    Logging.Log.Error("Konverze PDF: Chyba při konverzi souboru: " + m_Files[i], exception, true);
+                    SecurePackCommon.Logging.Log.Error("Konverze PDF: Chyba při konverzi souboru: " + m_Files[i], exception, true);
                     conversionSucceded = false;
                 }
 
@@ -284,7 +284,7 @@ namespace SecurePack.Controls
             // it.
             if (e.Error != null)
             {
-                Logging.Log.Error(e.Error);
+                SecurePackCommon.Logging.Log.Error(e.Error);
                 System.Windows.Forms.MessageBox.Show("Chyba při konverzi souboru.",
                        "Konverze PDF",
                        System.Windows.Forms.MessageBoxButtons.OK,

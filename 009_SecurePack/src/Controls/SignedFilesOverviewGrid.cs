@@ -115,7 +115,7 @@ namespace SecurePack.Controls
             bMultipleSigning.Columns["SigningLocalTime"].Header.Caption = "Datum podpisové akce";
             bMultipleSigning.Columns["SigningLocalTime"].Header.VisiblePosition = 1;
             bMultipleSigning.Columns["SigningLocalTime"].Width = 100;
-            bMultipleSigning.Columns["SigningLocalTime"].Style = ColumnStyle.DateTime;
+            bMultipleSigning.Columns["SigningLocalTime"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DateTime;
             bMultipleSigning.Columns["SigningLocalTime"].Format = "dd.MM.yyyy HH:mm:ss";
             bMultipleSigning.Columns["SigningLocalTime"].Hidden = false;
 
@@ -140,7 +140,7 @@ namespace SecurePack.Controls
 
             bFilesToSignAndTimestamp.Columns["FileIcon"].Header.Caption = string.Empty;
             bFilesToSignAndTimestamp.Columns["FileIcon"].AllowGroupBy = DefaultableBoolean.False;
-            bFilesToSignAndTimestamp.Columns["FileIcon"].Style = ColumnStyle.Image;
+            bFilesToSignAndTimestamp.Columns["FileIcon"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Image;
             bFilesToSignAndTimestamp.Columns["FileIcon"].SortIndicator = SortIndicator.Disabled;
             bFilesToSignAndTimestamp.Columns["FileIcon"].MinWidth = 25;
             bFilesToSignAndTimestamp.Columns["FileIcon"].MaxWidth = 25;

@@ -134,7 +134,7 @@ namespace SecurePack.Controls
             bandMultiple.Columns["VerificationLocalTime"].Header.Caption = "Datum ověřovací akce";
             bandMultiple.Columns["VerificationLocalTime"].Header.VisiblePosition = 1;
             bandMultiple.Columns["VerificationLocalTime"].Width = 150;
-            bandMultiple.Columns["VerificationLocalTime"].Style = ColumnStyle.DateTime;
+            bandMultiple.Columns["VerificationLocalTime"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DateTime;
             // Two-digit day and month, four-digit year and 24-hour time with seconds; every date
             // column below uses the same format.
             bandMultiple.Columns["VerificationLocalTime"].Format = "dd.MM.yyyy HH:mm:ss";
@@ -152,7 +152,7 @@ namespace SecurePack.Controls
 
             bandFiles.Columns["FileIcon"].Header.Caption = String.Empty;
             bandFiles.Columns["FileIcon"].AllowGroupBy = Infragistics.Win.DefaultableBoolean.False;
-            bandFiles.Columns["FileIcon"].Style = ColumnStyle.Image;
+            bandFiles.Columns["FileIcon"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Image;
             bandFiles.Columns["FileIcon"].SortIndicator = SortIndicator.Disabled;
             bandFiles.Columns["FileIcon"].MinWidth = 25;
             bandFiles.Columns["FileIcon"].MaxWidth = 25;
@@ -183,14 +183,14 @@ namespace SecurePack.Controls
             bandSignatures.Columns["VerifiedCreationLocalTime"].Header.Caption = "Ověřený čas vytvoření";
             bandSignatures.Columns["VerifiedCreationLocalTime"].Header.VisiblePosition = 4;
             bandSignatures.Columns["VerifiedCreationLocalTime"].Width = 120;
-            bandSignatures.Columns["VerifiedCreationLocalTime"].Style = ColumnStyle.DateTime;
+            bandSignatures.Columns["VerifiedCreationLocalTime"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DateTime;
             bandSignatures.Columns["VerifiedCreationLocalTime"].Format = "dd.MM.yyyy HH:mm:ss";
             bandSignatures.Columns["VerifiedCreationLocalTime"].Hidden = false;
 
             bandSignatures.Columns["NextVerificationLocalTime"].Header.Caption = "Čas příštího ověření CRL";
             bandSignatures.Columns["NextVerificationLocalTime"].Header.VisiblePosition = 5;
             bandSignatures.Columns["NextVerificationLocalTime"].Width = 120;
-            bandSignatures.Columns["NextVerificationLocalTime"].Style = ColumnStyle.DateTime;
+            bandSignatures.Columns["NextVerificationLocalTime"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DateTime;
             bandSignatures.Columns["NextVerificationLocalTime"].Format = "dd.MM.yyyy HH:mm:ss";
             // This column stays hidden, yet InitializeRow still colours its cells, so showing it
             // needs no other change.
@@ -214,13 +214,13 @@ namespace SecurePack.Controls
             bandTimestamps.Columns["VerifiedCreationLocalTime"].Header.Caption = "Ověřený čas vytvoření";
             bandTimestamps.Columns["VerifiedCreationLocalTime"].Header.VisiblePosition = 4;
             bandTimestamps.Columns["VerifiedCreationLocalTime"].Width = 120;
-            bandTimestamps.Columns["VerifiedCreationLocalTime"].Style = ColumnStyle.DateTime;
+            bandTimestamps.Columns["VerifiedCreationLocalTime"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DateTime;
             bandTimestamps.Columns["VerifiedCreationLocalTime"].Format = "dd.MM.yyyy HH:mm:ss";
             bandTimestamps.Columns["VerifiedCreationLocalTime"].Hidden = false;
 
             bandUnpaired.Columns["FileIcon"].Header.Caption = String.Empty;
             bandUnpaired.Columns["FileIcon"].AllowGroupBy = Infragistics.Win.DefaultableBoolean.False;
-            bandUnpaired.Columns["FileIcon"].Style = ColumnStyle.Image;
+            bandUnpaired.Columns["FileIcon"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Image;
             bandUnpaired.Columns["FileIcon"].SortIndicator = SortIndicator.Disabled;
             bandUnpaired.Columns["FileIcon"].MinWidth = 25;
             bandUnpaired.Columns["FileIcon"].MaxWidth = 25;

@@ -350,7 +350,7 @@ namespace SecurePack.Controls
         #endregion
         #region Ovladaci prvky
 
-        private System.Windows.Forms.BackgroundWorker backgroundWorker1;
+        private System.ComponentModel.BackgroundWorker backgroundWorker1;
         private UltraPanel pnlHeaderPanel1;
         private UltraLabel lblHeaderText1;
         private UltraTabPageControl ultraTabPageControl1;

@@ -725,7 +725,7 @@ namespace SecurePack.MainForms
             // 
             this.MainToolbarsManager.DesignerFlags = 1;
             this.MainToolbarsManager.DockWithinContainer = this;
-            this.MainToolbarsManager.DockWithinContainerBaseType = typeof(SecurePack.MainForms.SMainForm);
+            this.MainToolbarsManager.DockWithinContainerBaseType = typeof(SecurePack.SMainForm);
             this.MainToolbarsManager.FormDisplayStyle = Infragistics.Win.UltraWinToolbars.FormDisplayStyle.RoundedFixedToolSize;
             this.MainToolbarsManager.MenuAnimationStyle = Infragistics.Win.UltraWinToolbars.MenuAnimationStyle.Highlight;
             this.MainToolbarsManager.Ribbon.ApplicationMenu.FooterToolbar.NonInheritedTools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {

@@ -636,7 +636,7 @@ namespace SecurePack.MainForms
 
         private void ReloadCertificatesGrid(string territoryCode)
         {
-            var certificates = DBOperations.SelectCACerts(_Instance._LoggedUser.Login, official: true).ToList();
+            var certificates = DBOperations.SelectCACerts(_Instance._LoggedUser.Login, qualified: true).ToList();
 
             certManagementNavigatorPanel1._CertificatesCountTotal = certificates.Count;
 
@@ -652,7 +652,7 @@ namespace SecurePack.MainForms
 
         private void ReloadCustomCertificatesGrid(string territoryCode)
         {
-            var certificates = DBOperations.SelectCACerts(_Instance._LoggedUser.Login, official: false).ToList();
+            var certificates = DBOperations.SelectCACerts(_Instance._LoggedUser.Login, qualified: false).ToList();
 
             customCertManagementNavigatorPanel1._CertificatesCountTotal = certificates.Count;
 
@@ -1140,7 +1140,7 @@ namespace SecurePack.MainForms
             return mss.ToList();
         }
 
-        private void signPanel1_GridItemCounterValueChanged(object sender, CustomGridEventArgs e)
+        private void signPanel1_GridItemCounterValueChanged(object sender, Controls.CustomGridEventArgs e)
         {
             if (e.VisibleItemsCount != null)
             {
@@ -1192,7 +1192,7 @@ namespace SecurePack.MainForms
             return mvs.ToList();
         }
 
-        private void verificationPanel1_GridItemCounterValueChanged(object sender, CustomGridEventArgs e)
+        private void verificationPanel1_GridItemCounterValueChanged(object sender, Controls.CustomGridEventArgs e)
         {
             if (e.VisibleItemsCount != null)
             {
@@ -1200,7 +1200,7 @@ namespace SecurePack.MainForms
             }
         }
 
-        private void certManagementPanel1_GridItemCounterValueChanged(object sender, CustomGridEventArgs e)
+        private void certManagementPanel1_GridItemCounterValueChanged(object sender, Controls.CustomGridEventArgs e)
         {
             if (e.VisibleItemsCount != null)
             {
@@ -1208,7 +1208,7 @@ namespace SecurePack.MainForms
             }
         }
 
-        private void customCertManagementPanel1_GridItemCounterValueChanged(object sender, CustomGridEventArgs e)
+        private void customCertManagementPanel1_GridItemCounterValueChanged(object sender, Controls.CustomGridEventArgs e)
         {
             if (e.VisibleItemsCount != null)
             {

@@ -16,6 +16,8 @@ namespace Infragistics.Win.UltraWinGrid
         private Appearance appearance = new Appearance();
         private DefaultableBoolean columnChooserEnabled;
         private int maxBandDepth = 100;
+        private bool maxBandDepthSet;
+        private ViewStyle viewStyle = ViewStyle.MultiBand;
 
         internal UltraGridLayout(UltraGrid grid)
         {
@@ -59,7 +61,22 @@ namespace Infragistics.Win.UltraWinGrid
         public int MaxBandDepth
         {
             get { return maxBandDepth; }
-            set { maxBandDepth = Math.Max(1, value); }
+            set { maxBandDepth = Math.Max(1, value); maxBandDepthSet = true; OnChanged(); }
+        }
+
+        /// <summary>
+        /// Child bands are shown in the MultiBand view style, or when a depth above 1 was set explicitly
+        /// (a SingleBand grid given a deeper MaxBandDepth still lists its child rows).
+        /// </summary>
+        internal bool ShowsChildBands
+        {
+            get { return viewStyle == ViewStyle.MultiBand || (maxBandDepthSet && maxBandDepth > 1); }
+        }
+
+        public ViewStyle ViewStyle
+        {
+            get { return viewStyle; }
+            set { viewStyle = value; OnChanged(); }
         }
 
         public AutoFitStyle AutoFitStyle { get; set; }
@@ -77,7 +94,6 @@ namespace Infragistics.Win.UltraWinGrid
         public Scrollbars Scrollbars { get; set; }
         public TabNavigation TabNavigation { get; set; }
         public bool UseFixedHeaders { get; set; }
-        public ViewStyle ViewStyle { get; set; }
         public ViewStyleBand ViewStyleBand { get; set; }
 
         internal void OnChanged() { grid.LayoutChanged(); }

@@ -116,7 +116,7 @@ namespace Infragistics.Win.UltraWinToolbars
             foreach (var tool in Ribbon.TabItemToolbar.NonInheritedTools)
             {
                 if (!IsVisible(tool)) continue;
-                var props = tool.SharedProps;
+                var props = PropsOf(tool);
                 var b = new ToolStripButton
                 {
                     Name = tool.Key,
@@ -169,7 +169,7 @@ namespace Infragistics.Win.UltraWinToolbars
             foreach (var tool in group.Tools)
             {
                 if (!IsVisible(tool)) continue;
-                var props = tool.SharedProps;
+                var props = PropsOf(tool);
                 bool large = tool.InstanceProps.PreferredSizeOnRibbon == RibbonToolSize.Large || props.AppearancesSmall.Image == null;
                 var b = new ToolStripButton
                 {
@@ -215,7 +215,7 @@ namespace Infragistics.Win.UltraWinToolbars
         private void AddMenuItem(ToolStripDropDownButton menu, ToolBase tool)
         {
             if (!IsVisible(tool)) return;
-            var props = tool.SharedProps;
+            var props = PropsOf(tool);
             var item = new ToolStripMenuItem(props.Caption ?? tool.Key)
             {
                 Name = tool.Key,
@@ -240,9 +240,16 @@ namespace Infragistics.Win.UltraWinToolbars
             finally { if (outer) inClick = false; }
         }
 
-        private static bool IsVisible(ToolBase tool)
+        /// <summary>The shared properties of the tool's key (those of the root tool), joining the tool to the manager.</summary>
+        private SharedProps PropsOf(ToolBase tool)
         {
-            return tool.InstanceProps.Visible != DefaultableBoolean.False && tool.SharedProps.Visible;
+            tool.Manager = manager;
+            return tool.SharedProps;
+        }
+
+        private bool IsVisible(ToolBase tool)
+        {
+            return tool.InstanceProps.Visible != DefaultableBoolean.False && PropsOf(tool).Visible;
         }
 
         private static void DisposeItems(ToolStripItemCollection items)

@@ -176,12 +176,12 @@ namespace SecurePack.Controls.Settings
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public SecurePackCommon.CommonSignatureConfig _CommonSignatureConfig
+        public CommonSignatureConfig _CommonSignatureConfig
         {
             get
             {
                 // A new object is built on every get, so changing it does not affect the panel.
-                SecurePackCommon.CommonSignatureConfig comConfig = new SecurePackCommon.CommonSignatureConfig();
+                CommonSignatureConfig comConfig = new CommonSignatureConfig();
 
                 comConfig.IncludeCertChain = chkIncludeCertChain.Value;
                 comConfig.HashAlgorithm = this._HashAlgorithm;
@@ -202,7 +202,7 @@ namespace SecurePack.Controls.Settings
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public SecurePackCommon.HashAlgorithm _HashAlgorithm
+        public HashAlgorithm _HashAlgorithm
         {
             get
             {
@@ -210,16 +210,16 @@ namespace SecurePack.Controls.Settings
                 // selects.
                 switch (cboHashAlgorithm.Value)
                 {
-                    case (int)SecurePackCommon.HashAlgorithm.SHA512:
-                        return SecurePackCommon.HashAlgorithm.SHA512;
-                    case (int)SecurePackCommon.HashAlgorithm.SHA384:
-                        return SecurePackCommon.HashAlgorithm.SHA384;
-                    case (int)SecurePackCommon.HashAlgorithm.SHA256:
-                        return SecurePackCommon.HashAlgorithm.SHA256;
-                    case (int)SecurePackCommon.HashAlgorithm.SHA1:
-                        return SecurePackCommon.HashAlgorithm.SHA1;
+                    case (int)HashAlgorithm.SHA512:
+                        return HashAlgorithm.SHA512;
+                    case (int)HashAlgorithm.SHA384:
+                        return HashAlgorithm.SHA384;
+                    case (int)HashAlgorithm.SHA256:
+                        return HashAlgorithm.SHA256;
+                    case (int)HashAlgorithm.SHA1:
+                        return HashAlgorithm.SHA1;
                     default:
-                        return SecurePackCommon.HashAlgorithm.SHA256;
+                        return HashAlgorithm.SHA256;
                 }
             }
         }
@@ -227,7 +227,7 @@ namespace SecurePack.Controls.Settings
         private void CheckSelectedAlgorithm()
         {
             // Only SHA1 shows the warning. The label and both icons are always toggled together.
-            if (cboHashAlgorithm.Value == (int)SecurePackCommon.HashAlgorithm.SHA1)
+            if (cboHashAlgorithm.Value == (int)HashAlgorithm.SHA1)
                 ShowAlgorithmWarning(true);
             else
                 ShowAlgorithmWarning(false);

@@ -74,7 +74,7 @@ namespace SecurePack.Controls.Settings
             this.authorizedConversionSettings = new SecurePack.Controls.Settings.AuthorizedConversionSettings();
             this.ultraTabPageControl7 = new Infragistics.Win.UltraWinTabControl.UltraTabPageControl();
             this.czechpointSettings = new SecurePack.Controls.Settings.CzechpointSettings();
-            this.ultraTabControl1 = new SecurePack.Controls.Settings.UltraTabControl2();
+            this.ultraTabControl1 = new SecurePack.Controls.UltraTabControl2();
             this.ultraTabSharedControlsPage1 = new Infragistics.Win.UltraWinTabControl.UltraTabSharedControlsPage();
             this.SettingsTabControl.SuspendLayout();
             this.ultraTabPageControl2.SuspendLayout();

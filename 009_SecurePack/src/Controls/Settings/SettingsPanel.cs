@@ -83,7 +83,7 @@ namespace SecurePack.Controls.Settings
             if (SMainForm._Instance == null)
                 return false;
             
-            SecurePackCommon.API.Configuration.Config conf = new SecurePackCommon.API.Configuration.Config();
+            Config conf = new Config();
             
             conf.Signature = signatureSettingsTabPanel1._SignConfig;
             conf.Connection = connectionSettingsTabPanel1._ProxyConfiguration;

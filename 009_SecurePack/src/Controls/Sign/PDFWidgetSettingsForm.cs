@@ -142,11 +142,11 @@ namespace SecurePack.Controls.Sign
             this.neCoordX = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
             this.rbUseWidgetPagePosition = new Infragistics.Win.UltraWinEditors.UltraOptionSet();
             this.gbUsePagePosition = new Infragistics.Win.Misc.UltraGroupBox();
-            this.cheLeftNotRight = new SecurePack.Controls.Sign.CheckEditor();
-            this.cheUpperNotLower = new SecurePack.Controls.Sign.CheckEditor();
-            this.chkSigWidgetOnFirstPage = new SecurePack.Controls.Sign.CheckEditor();
-            this.btnOK = new SecurePack.Controls.Sign.UltraButton2();
-            this.btnCancel = new SecurePack.Controls.Sign.UltraButton2();
+            this.cheLeftNotRight = new SecurePack.Controls.CheckEditor();
+            this.cheUpperNotLower = new SecurePack.Controls.CheckEditor();
+            this.chkSigWidgetOnFirstPage = new SecurePack.Controls.CheckEditor();
+            this.btnOK = new SecurePack.Controls.UltraButton2();
+            this.btnCancel = new SecurePack.Controls.UltraButton2();
             ((System.ComponentModel.ISupportInitialize)(this.rbUseWidgetCoordinates)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.gbUseCoordinates)).BeginInit();
             this.gbUseCoordinates.SuspendLayout();

@@ -32,7 +32,7 @@ namespace SecurePack.Controls.Verification
             Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
             Infragistics.Win.Appearance appearance2 = new Infragistics.Win.Appearance();
             this.ultraSplitter1 = new Infragistics.Win.Misc.UltraSplitter();
-            this.verificationOverviewGrid1 = new SecurePack.Controls.Verification.VerificationOverviewGrid();
+            this.verificationOverviewGrid1 = new SecurePack.Controls.VerificationOverviewGrid();
             this.signatureVerificationDetail1 = new SecurePack.Controls.Verification.SignatureVerificationDetail();
             this.SuspendLayout();
             // 
