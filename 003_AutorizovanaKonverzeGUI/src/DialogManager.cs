@@ -1,6 +1,7 @@
 using System;
 using AutorizovanaKonverze.Global;
 using AutorizovanaKonverze.Database;
+using Utils = AutorizovanaKonverze.Global.Utils;
 
 namespace AutorizovanaKonverze.GUI
 {

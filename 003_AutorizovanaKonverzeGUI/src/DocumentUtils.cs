@@ -12,6 +12,7 @@ using Infragistics.Documents.Report.Projection;
 using Infragistics.Win.UltraWinToolbars;
 using Graphics = Infragistics.Documents.Graphics.Graphics;
 using AutorizovanaKonverze.Global;
+using Utils = AutorizovanaKonverze.Global.Utils;
 
 namespace AutorizovanaKonverze.GUI
 {

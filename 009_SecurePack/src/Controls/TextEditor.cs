@@ -89,8 +89,9 @@ namespace SecurePack.Controls
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public override string Text
         {
-            get { return Value; }
-            set { Value = value; }
+            // Před InitializeComponent (volání z konstruktoru Control) ještě pole neexistuje.
+            get { return textBox1 != null ? Value : base.Text; }
+            set { if (textBox1 != null) Value = value; else base.Text = value; }
         }
 
         [Category("_TextEditor"), DefaultValue('\0'), Browsable(true)]

@@ -156,6 +156,15 @@ namespace SecurePack.MainForms
         }
 
         /// <summary>
+        /// The object published over IPC lives as long as the window; without this the remoting
+        /// lease ends after 5 idle minutes and a later second instance can no longer reach it.
+        /// </summary>
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+
+        /// <summary>
         /// Delegate for ActivateInstance function
         /// </summary>
         public delegate void RemoteActivationDelegate();

@@ -52,8 +52,17 @@ namespace Infragistics.Documents.Report
                         using (var font = new Font(Fonts.GdiFamily(st.Face), st.Size, fs, GraphicsUnit.Point))
                         using (var brush = new SolidBrush(st.Color))
                         {
+                            string text = run.Text.TrimEnd(' ');
+                            if (text.Length == 0) continue;
                             float ascent = st.Size * font.FontFamily.GetCellAscent(fs) / font.FontFamily.GetEmHeight(fs);
-                            g.DrawString(run.Text, font, brush, run.X, line.Baseline - ascent, StringFormat.GenericTypographic);
+                            // the screen font may be wider than the PDF font the line was laid out with: squeeze it to fit
+                            float wanted = Fonts.Width(text, st);
+                            float actual = g.MeasureString(text, font, PointF.Empty, StringFormat.GenericTypographic).Width;
+                            var saved = g.Save();
+                            g.TranslateTransform(run.X, line.Baseline - ascent);
+                            if (actual > wanted && actual > 0) g.ScaleTransform(wanted / actual, 1f);
+                            g.DrawString(text, font, brush, 0, 0, StringFormat.GenericTypographic);
+                            g.Restore(saved);
                         }
                     }
                 }
