@@ -325,9 +325,10 @@ namespace AutorizovanaKonverze.Service
                     return null;
                 }
 
-                StreamReader sr = new StreamReader(resp.GetResponseStream());
-                // Trim removes surrounding whitespace so the reply can be parsed as XML.
-                return sr.ReadToEnd().Trim();
+                using (resp)
+                using (StreamReader sr = new StreamReader(resp.GetResponseStream()))
+                    // Trim removes surrounding whitespace so the reply can be parsed as XML.
+                    return sr.ReadToEnd().Trim();
             }
 
             catch (WebException)

@@ -21,11 +21,31 @@ namespace SecurePack
         }
 
 
+        /// <summary>
+        /// Klíč automatického přihlášení: SID uživatele Windows; pod Mono, kde SID není k dispozici,
+        /// jméno uživatele systému.
+        /// </summary>
+        private static string CurrentWindowsUser
+        {
+            get
+            {
+                var identity = System.Security.Principal.WindowsIdentity.GetCurrent();
+                try
+                {
+                    return identity.User.Value;
+                }
+                catch (NotImplementedException)
+                {
+                    return identity.Name;
+                }
+            }
+        }
+
         public void SetUsersAutoLogging(User user)
         {
             if (UserCollection.Contains(user))
             {
-                string uname = System.Security.Principal.WindowsIdentity.GetCurrent().User.Value;
+                string uname = CurrentWindowsUser;
                 string userGuid = (string)(AutoLoggingUsers[uname]);
                 if (userGuid != null)
                 {
@@ -44,13 +64,13 @@ namespace SecurePack
 
         public void ClearUsersAutoLogging()
         {
-            string uname = System.Security.Principal.WindowsIdentity.GetCurrent().User.Value;
+            string uname = CurrentWindowsUser;
             AutoLoggingUsers.Remove(uname);
         }
 
         public string GetAutoLoggingUser()
         {
-            string uname = System.Security.Principal.WindowsIdentity.GetCurrent().User.Value;
+            string uname = CurrentWindowsUser;
             return (string)(AutoLoggingUsers[uname]);
         }
 

@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using SBTSPClient;
 using SecureBlackboxStandIn;
 
@@ -18,8 +19,8 @@ namespace SBHTTPTSPClient
 
         public string URL { get; set; }
 
-        /// <summary>Posts the request; TLS failures raise EElSimpleSSLClientError, other transport failures
-        /// give 0x14802 (no reply).</summary>
+        /// <summary>Posts the request; TLS failures raise EElSimpleSSLClientError, an unreachable server
+        /// SocketException, other transport failures give 0x14802 (no reply).</summary>
         internal override int Exchange(byte[] request, out byte[] reply)
         {
             reply = null;
@@ -47,6 +48,9 @@ namespace SBHTTPTSPClient
             {
                 if (e.Status == WebExceptionStatus.TrustFailure || e.Status == WebExceptionStatus.SecureChannelFailure)
                     throw new SBSimpleSSL.EElSimpleSSLClientError("TLS connection to " + URL + " failed: " + e.Message, e);
+                // a server that cannot be reached is reported as the socket error, as the callers expect
+                if (e.Status == WebExceptionStatus.ConnectFailure || e.Status == WebExceptionStatus.NameResolutionFailure)
+                    throw e.InnerException as SocketException ?? new SocketException((int)SocketError.ConnectionRefused);
                 return Codes.TspNoReply;
             }
             catch (IOException)

@@ -104,6 +104,9 @@ namespace Services
                 throw new Fault("Podpis přihlašovacích údajů je neplatný");
             if (DateTime.Now < cert.NotBefore || DateTime.Now > cert.NotAfter)
                 throw new Fault("Certifikát podpisu není v době přihlášení platný");
+            Org.BouncyCastle.X509.X509Certificate bcCert = Org.BouncyCastle.Security.DotNetUtilities.FromX509Certificate(cert);
+            if (bcCert.IssuerDN.Equivalent(pki.CaCert.SubjectDN) && pki.IsRevoked(cert.SerialNumber))
+                throw new Fault("Certifikát podpisu je zneplatněn");
 
             // Only the object the signature covers counts as the login.
             Reference reference = (Reference)signed.SignedInfo.References[0];
@@ -126,7 +129,7 @@ namespace Services
             lock (sync) sessions[s.Guid] = s;
 
             // The clerk's data come from the signing certificate.
-            X509Name subject = Org.BouncyCastle.Security.DotNetUtilities.FromX509Certificate(cert).SubjectDN;
+            X509Name subject = bcCert.SubjectDN;
             string cn = First(subject, X509Name.CN) ?? login;
             int space = cn.IndexOf(' ');
             string jmeno = First(subject, X509Name.GivenName) ?? (space > 0 ? cn.Substring(0, space) : cn);

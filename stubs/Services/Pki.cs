@@ -141,6 +141,13 @@ namespace Services
             return gen.Generate(new Asn1SignatureFactory("SHA256WithRSA", caKey, Random)).GetEncoded();
         }
 
+        public bool IsRevoked(string serialHex)
+        {
+            lock (sync)
+                return File.Exists(RevokedFile) && Array.Exists(File.ReadAllLines(RevokedFile),
+                    l => new BigInteger(l.Split(';')[0], 16).Equals(new BigInteger(serialHex, 16)));
+        }
+
         void Revoke(X509Certificate cert)
         {
             lock (sync)

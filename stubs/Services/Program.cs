@@ -143,9 +143,6 @@ namespace Services
             Console.WriteLine(req.HttpMethod + " " + req.Url.PathAndQuery + " -> " + status);
             try
             {
-                // The conversion client never closes its responses; with "Connection: close" Mono's
-                // client still frees the connection once it has read the body.
-                ctx.Response.KeepAlive = false;
                 ctx.Response.StatusCode = status;
                 ctx.Response.ContentType = type;
                 ctx.Response.ContentLength64 = body.Length;

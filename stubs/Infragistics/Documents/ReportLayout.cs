@@ -41,25 +41,27 @@ namespace Infragistics.Documents.Report
             var state = g.Save();
             try
             {
-                g.PageUnit = GraphicsUnit.Point;
+                // work in device pixels: 1 pt = dpi / 72 px
+                g.PageUnit = GraphicsUnit.Pixel;
+                float k = g.DpiX / 72f, ky = g.DpiY / 72f;
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                 foreach (var line in Lines)
                 {
                     foreach (var run in line.Runs)
                     {
+                        string text = run.Text.TrimEnd(' ');
+                        if (text.Length == 0) continue;
                         var st = run.Style;
                         var fs = (st.Bold ? FontStyle.Bold : 0) | (st.Italic ? FontStyle.Italic : 0) | (st.Underline ? FontStyle.Underline : 0);
-                        using (var font = new Font(Fonts.GdiFamily(st.Face), st.Size, fs, GraphicsUnit.Point))
+                        using (var font = new Font(Fonts.GdiFamily(st.Face), st.Size * ky, fs, GraphicsUnit.Pixel))
                         using (var brush = new SolidBrush(st.Color))
                         {
-                            string text = run.Text.TrimEnd(' ');
-                            if (text.Length == 0) continue;
-                            float ascent = st.Size * font.FontFamily.GetCellAscent(fs) / font.FontFamily.GetEmHeight(fs);
+                            float ascent = st.Size * ky * font.FontFamily.GetCellAscent(fs) / font.FontFamily.GetEmHeight(fs);
                             // the screen font may be wider than the PDF font the line was laid out with: squeeze it to fit
-                            float wanted = Fonts.Width(text, st);
+                            float wanted = Fonts.Width(text, st) * k;
                             float actual = g.MeasureString(text, font, PointF.Empty, StringFormat.GenericTypographic).Width;
                             var saved = g.Save();
-                            g.TranslateTransform(run.X, line.Baseline - ascent);
+                            g.TranslateTransform(run.X * k, line.Baseline * ky - ascent);
                             if (actual > wanted && actual > 0) g.ScaleTransform(wanted / actual, 1f);
                             g.DrawString(text, font, brush, 0, 0, StringFormat.GenericTypographic);
                             g.Restore(saved);

@@ -1,0 +1,159 @@
+using System;
+using System.IO;
+using System.Linq;
+using DBLibrary;
+using SBX509;
+using SecurePack;
+using SecurePackLibrary.Signing;
+using SecurePackLibrary.Verification;
+using Xunit;
+using VerificationResult = SecurePackLibrary.Verification.GeneralVerification.VerificationResultEnum;
+
+namespace Security.Tests
+{
+    /// <summary>Verification job (verification wizard -> MultipleVerification -> DBOperations.InsertMultipleVerification).</summary>
+    [Collection("SigningAndVerification")]
+    public class VerificationTests : IDisposable
+    {
+        private readonly TestFolder folder = new TestFolder();
+        private readonly TestTsa tsa = new TestTsa();
+
+        public VerificationTests()
+        {
+            // The CA's CRL as the program keeps it after a download: in the CRL folder under the path
+            // made from the distribution point's URL.
+            string crlDir = folder.Path("crl");
+            Directory.CreateDirectory(crlDir);
+            File.WriteAllBytes(Path.Combine(crlDir, TestPki.CrlUrl.Substring("http://".Length).Replace('/', '\\')), TestPki.Instance.Crl);
+            CertValidation.CRLpath = crlDir;
+        }
+
+        public void Dispose()
+        {
+            tsa.Dispose();
+            folder.Dispose();
+        }
+
+        private void Sign(string[] files, bool detached, bool externalTimestamp, byte[] signerPfx = null)
+        {
+            MultipleSigning signing = SigningTests.Batch(files, SigningTests.Config(PDFSignatureType.Invisible, detached, tsa.Url, externalTimestamp), signerPfx);
+            Assert.True(signing.SignAndTimestamp());
+            Assert.True(signing.IsOverallOK);
+        }
+
+        private MultipleVerification Verify(string[] files, MultipleVerification.MultipleVerificationPairingEventHandler pairing = null)
+        {
+            var verification = new MultipleVerification("user-1", "ověření", files.Select(folder.Path).ToArray(), new TimeConfig { TimeType = TimeType.LocalMachine });
+            if (pairing != null)
+                verification.UnpairedFilesAppeared += pairing;
+            Assert.True(verification.Verify(new[] { TestPki.Instance.TelCa() }));
+            return verification;
+        }
+
+        [Fact]
+        public void Verify_PdfXmlDetachedAndEnvelopingP7s_WithTimestamps_StoredInVerificationBook()
+        {
+            folder.Pdf("smlouva.pdf");
+            folder.Text("data.xml", "<?xml version=\"1.0\"?><faktura><cena>100</cena></faktura>");
+            folder.Text("zprava.txt", "obsah zprávy");
+            folder.Text("dopis.txt", "obsah dopisu");
+            Sign(new[] { folder.Path("smlouva.pdf"), folder.Path("data.xml"), folder.Path("zprava.txt") }, true, false);
+            Sign(new[] { folder.Path("dopis.txt") }, false, true);
+
+            MultipleVerification verification = Verify(new[] { "zprava.txt_SIGNATURE.p7s", "smlouva_SIGNED.pdf", "data_SIGNED.xml", "zprava.txt",
+                "dopis.txt_SIGNATURE.p7s", "dopis.txt_TIMESTAMP.p7s" });
+
+            Assert.Empty(verification.UnpairedFiles);
+            Assert.Equal(new[] { "smlouva_SIGNED.pdf", "data_SIGNED.xml", "zprava.txt", "dopis.txt_SIGNATURE.p7s" },
+                verification.FilesVerifications.Select(f => f.FileName).ToArray());
+            foreach (FileVerification file in verification.FilesVerifications)
+            {
+                SigVerification signature = file.SignaturesVerifications.Single();
+                Assert.True(signature.VerificationResult == VerificationResult.Ok, file.FileName + ": " + signature.VerificationResultMsg);
+                Assert.True(signature.IsIntegrity);
+                CertValidation signer = signature.SigningCertValidations.Single(c => c.IsSignerCert);
+                Assert.True(signer.IsOverallValid && signer.CRLinfo.Value.isNotRevoked, file.FileName);
+            }
+            Assert.True(verification.FilesVerifications[2].SignaturesVerifications[0].Detached);
+            // embedded timestamps of the PDF and the detached signature, the separate token of the enveloping one
+            Assert.Single(verification.FilesVerifications[0].SignaturesVerifications[0].TimestampsVerifications);
+            Assert.Single(verification.FilesVerifications[2].SignaturesVerifications[0].TimestampsVerifications);
+            TmsVerification token = verification.FilesVerifications[3].TimestampsVerifications.Single();
+            Assert.True(token.IsIntegrity && token.VerificationResult == VerificationResult.Ok, token.VerificationResultMsg);
+
+            DBOperations.InsertMultipleVerification(verification);
+            MultipleVerification stored = DBOperations.SelectMultipleVerifications("user-1", default(TimeConfig)).Single();
+            Assert.Equal("ověření", stored.Description);
+            Assert.Equal(verification.FilesVerifications.Select(f => f.FileName), stored.FilesVerifications.Select(f => f.FileName));
+            Assert.All(stored.FilesVerifications, f => Assert.Equal(VerificationResult.Ok, f.GeneralVerifications[0].VerificationResult));
+        }
+
+        [Fact]
+        public void Verify_RevokedAndUnknownCaSigners_NotAllCertificatesValid()
+        {
+            folder.Text("a.txt", "a");
+            folder.Text("b.txt", "b");
+            Sign(new[] { folder.Path("a.txt") }, false, false, TestPki.Instance.RevokedPfx);
+            Sign(new[] { folder.Path("b.txt") }, false, false, TestPki.Instance.StrangerPfx);
+
+            MultipleVerification verification = Verify(new[] { "a.txt_SIGNATURE.p7s", "b.txt_SIGNATURE.p7s" });
+
+            SigVerification revoked = verification.FilesVerifications[0].SignaturesVerifications.Single();
+            Assert.Equal(VerificationResult.NotAllCertificatesAreValid, revoked.VerificationResult);
+            CertValidation revokedCert = revoked.SigningCertValidations.Single(c => c.IsSignerCert);
+            Assert.False(revokedCert.CRLinfo.Value.isNotRevoked);
+            Assert.True(revokedCert.IsTrusted);
+
+            SigVerification stranger = verification.FilesVerifications[1].SignaturesVerifications.Single();
+            Assert.Equal(VerificationResult.NotAllCertificatesAreValid, stranger.VerificationResult);
+            Assert.False(stranger.SigningCertValidations.Single(c => c.IsSignerCert).IsTrusted);
+        }
+
+        [Fact]
+        public void Verify_TamperedPdf_InvalidDigest()
+        {
+            folder.Pdf("smlouva.pdf");
+            Sign(new[] { folder.Path("smlouva.pdf") }, true, false);
+            byte[] pdf = File.ReadAllBytes(folder.Path("smlouva_SIGNED.pdf"));
+            int at = System.Text.Encoding.ASCII.GetString(pdf).IndexOf("Smlouva", StringComparison.Ordinal);
+            if (at < 0) at = 200;
+            pdf[at] ^= 1;
+            File.WriteAllBytes(folder.Path("smlouva_SIGNED.pdf"), pdf);
+
+            SigVerification signature = Verify(new[] { "smlouva_SIGNED.pdf" }).FilesVerifications.Single().SignaturesVerifications.Single();
+            Assert.Equal(VerificationResult.InvalidDigest, signature.VerificationResult);
+            Assert.False(signature.IsIntegrity);
+        }
+
+        [Fact]
+        public void Verify_DetachedSignatureOfChangedFile_PairedByHandAsInvalidDigest()
+        {
+            folder.Text("zprava.txt", "obsah zprávy");
+            Sign(new[] { folder.Path("zprava.txt") }, true, false);
+            folder.Text("zprava.txt", "obsah zprávy změněn");
+
+            MultipleVerification verification = Verify(new[] { "zprava.txt", "zprava.txt_SIGNATURE.p7s" }, (s, e) =>
+            {
+                Assert.Equal("zprava.txt", e.FileGeneralVerificationPairs.Single().fileVerification.FileName);
+                e.FileGeneralVerificationPairs[0].genVerificationIndexes.Add(0);
+            });
+
+            Assert.Empty(verification.UnpairedFiles);
+            SigVerification signature = verification.FilesVerifications.Single().SignaturesVerifications.Single();
+            Assert.Equal(VerificationResult.InvalidDigest, signature.VerificationResult);
+        }
+
+        [Fact]
+        public void Verify_DetachedSignatureLeftUnpaired_ListedWithUnpairedFiles()
+        {
+            folder.Text("zprava.txt", "obsah zprávy");
+            Sign(new[] { folder.Path("zprava.txt") }, true, false);
+
+            MultipleVerification verification = Verify(new[] { "zprava.txt_SIGNATURE.p7s" });
+
+            Assert.Empty(verification.FilesVerifications);
+            Assert.Equal("zprava.txt_SIGNATURE.p7s", verification.UnpairedFiles.Single().FileName);
+            Assert.IsType<SigVerification>(verification.UnpairedFiles.Single());
+        }
+    }
+}
