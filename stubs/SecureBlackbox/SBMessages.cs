@@ -79,8 +79,8 @@ namespace SBMessages
             return info.Result;
         }
 
-        /// <summary>Verifies a detached signature over the data.</summary>
-        public int VerifyDetached(Stream SignatureStream, Stream DataStream, long SignatureCount, long DataCount)
+        /// <summary>Verifies a detached signature (second stream) over the data (first stream).</summary>
+        public int VerifyDetached(Stream DataStream, Stream SignatureStream, long DataCount, long SignatureCount)
         {
             byte[] signature = TElX509Certificate.ReadStream(SignatureStream, SignatureCount);
             info = Cms.Parse(signature, TElX509Certificate.ReadStream(DataStream, DataCount), true);

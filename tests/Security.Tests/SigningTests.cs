@@ -243,7 +243,9 @@ namespace Security.Tests
             var signing = new MultipleSigning(cert.SubjectName.CommonName, "user-1", "podpis", false, files, cert, TestPki.Net(pfx),
                 new TimeConfig { TimeType = TimeType.LocalMachine }, config.XmlSignatureConfig, config.ZfoSignature, config.CommonSignatureConfig,
                 config.FileSignature, config.PDFSignature, config.Timestamp, PDFConversionType.None);
-            signing.CACertsRequestAppeared += (s, e) => e.AddCertsToStorage(new[] { TestPki.Instance.TelCa() }, false);
+            // the CA is offered on the first request only; a later request gets no storage, as at the end of the wizard's sources
+            int requests = 0;
+            signing.CACertsRequestAppeared += (s, e) => { if (requests++ == 0) e.AddCertsToStorage(new[] { TestPki.Instance.TelCa() }, false); };
             return signing;
         }
 
@@ -323,7 +325,8 @@ namespace Security.Tests
             Assert.True(first.IsOverallOK);
 
             MultipleSigning second = Batch(new[] { folder.Path("smlouva_SIGNED.pdf") }, Config(PDFSignatureType.MDP, true, null, false));
-            second.SignAndTimestamp();
+            Assert.True(second.SignAndTimestamp());
+            Assert.False(second.IsOverallOK);
             FileToSignAndTimestamp file = second.FilesToSignAndTimestamp.Single();
             Assert.Equal(FileToSignAndTimestamp.SigningResultEnum.MDPsignatureExist, file.SigningResult);
             Assert.Null(file.SignatureFileName);
@@ -342,6 +345,15 @@ namespace Security.Tests
                 Assert.Equal("zprava.txt_TIMESTAMP.p7s", file.TimestampFileName);
                 Assert.True(new FileInfo(folder.Path("zprava.txt_SIGNATURE.p7s")).Length > new FileInfo(txt).Length);
             }
+        }
+
+        [Fact]
+        public void Sign_ChainRequestedButIssuerUnknown_BatchStopsBeforeAnyFile()
+        {
+            string txt = folder.Text("zprava.txt", "obsah zprávy");
+            MultipleSigning signing = Batch(new[] { txt }, Config(PDFSignatureType.Invisible, true, null, false), TestPki.Instance.StrangerPfx);
+            Assert.Throws<MultipleSigningException>(() => signing.SignAndTimestamp());
+            Assert.False(File.Exists(folder.Path("zprava.txt_SIGNATURE.p7s")));
         }
 
         [Fact]

@@ -36,7 +36,10 @@ namespace Security.Tests
 
         private void Sign(string[] files, bool detached, bool externalTimestamp, byte[] signerPfx = null)
         {
-            MultipleSigning signing = SigningTests.Batch(files, SigningTests.Config(PDFSignatureType.Invisible, detached, tsa.Url, externalTimestamp), signerPfx);
+            SignatureConfig config = SigningTests.Config(PDFSignatureType.Invisible, detached, tsa.Url, externalTimestamp);
+            // the chain of a signer of an unknown CA cannot be found
+            config.CommonSignatureConfig.IncludeCertChain = signerPfx != TestPki.Instance.StrangerPfx;
+            MultipleSigning signing = SigningTests.Batch(files, config, signerPfx);
             Assert.True(signing.SignAndTimestamp());
             Assert.True(signing.IsOverallOK);
         }

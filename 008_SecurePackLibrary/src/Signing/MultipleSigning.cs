@@ -427,6 +427,9 @@ namespace SecurePackLibrary.Signing
         try
         {
           item.SignAndTimestamp(signingTime, certChain);
+          // a failure recorded only as a result code (no exception) also spoils the batch
+          if (item.SigningResult != FileToSignAndTimestamp.SigningResultEnum.Ok || item.TimestampingResult > FileToSignAndTimestamp.TimestampingResultEnum.Ok)
+            this.isOverallOK = false;
         }
         catch (FileToSignAndTimestampException ex) //výskyt potenciální chyby při podpisu
         {
