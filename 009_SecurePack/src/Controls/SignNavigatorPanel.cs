@@ -10,7 +10,7 @@ namespace SecurePack.Controls
         public SignNavigatorPanel()
         {
             lblTotal.LabelText = "Podpisových akcí celkem:";
-            lblActualView.LabelText = "Podpisových akcí v pohledu:";
+            lblActualView.LabelText = "V aktuálním pohledu:";
             Name = "SignNavigatorPanel";
         }
 

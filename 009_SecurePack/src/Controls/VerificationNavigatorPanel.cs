@@ -10,7 +10,7 @@ namespace SecurePack.Controls
         public VerificationNavigatorPanel()
         {
             lblTotal.LabelText = "Ověřovacích akcí celkem:";
-            lblActualView.LabelText = "Ověřovacích akcí v pohledu:";
+            lblActualView.LabelText = "V aktuálním pohledu:";
             Name = "VerificationNavigatorPanel";
         }
 

@@ -45,6 +45,8 @@ namespace SecurePack.MainForms
             _Instance = this;
 
             CheckDatabaseFile();
+            // Databáze autorizované konverze (Konverze.sdf): založí ji a převede na aktuální verzi.
+            AutorizovanaKonverze.Database.Init.InitApplication();
 
             SplashScreen.SetStatus("Přihlášení uživatele...");
             LoadGlobalConfig();

@@ -88,7 +88,6 @@ namespace SecurePack.Controls.Sign
             this.rbFromIE = NewOption("Použít nastavení proxy ze systému", 3);
             this.rbNoProxy = NewOption("Nepoužívat proxy server", 27);
             this.rbCustomProxy = NewOption("Použít vlastní proxy server", 51);
-            this.rbFromIE.Checked = true;
             this.tbCustomProxyURL = new TextEditor
             {
                 BackColor = Color.Transparent,
@@ -99,6 +98,7 @@ namespace SecurePack.Controls.Sign
                 Location = new Point(23, 77)
             };
             this.proxyCredentials1 = new ProxyCredentials { Location = new Point(23, 104) };
+            this.rbFromIE.Checked = true;
             this.Controls.Add(this.rbFromIE);
             this.Controls.Add(this.rbNoProxy);
             this.Controls.Add(this.rbCustomProxy);
