@@ -180,8 +180,9 @@ namespace Services
             X509Certificate cert = Issue(subject, kp.Public, CaCert, caKey, 730, new BasicConstraints(false),
                 KeyUsage.DigitalSignature | KeyUsage.NonRepudiation, null, new CrlDistPoint(new[] { dp }));
 
-            // 3DES for key and certificates: read by Mono's X509Certificate2 and by OpenSSL 3 alike.
-            Pkcs12Store store = new Pkcs12StoreBuilder()
+            // 3DES for key and certificates: read by Mono's X509Certificate2 and by OpenSSL 3 alike;
+            // DER (definite lengths) so Mono's certmgr can import it into the user's "My" store.
+            Pkcs12Store store = new Pkcs12StoreBuilder().SetUseDerEncoding(true)
                 .SetCertAlgorithm(Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.PbeWithShaAnd3KeyTripleDesCbc).Build();
             X509CertificateEntry[] chain = { new X509CertificateEntry(cert), new X509CertificateEntry(CaCert) };
             store.SetKeyEntry(cn, new AsymmetricKeyEntry(kp.Private), chain);

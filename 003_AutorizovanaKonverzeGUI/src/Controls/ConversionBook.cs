@@ -98,7 +98,7 @@ namespace AutorizovanaKonverze.GUI.Controls
 
         private void novaKonverze_ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            DialogManager.ShowConversionDialog(eConversionType.EL);
+            DialogManager.ShowConversionDialog(_conversionType);
         }
 
         private void zobrazitDetail_ToolStripMenuItem_Click(object sender, EventArgs e)

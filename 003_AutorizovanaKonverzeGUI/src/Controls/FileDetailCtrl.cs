@@ -30,6 +30,9 @@ namespace AutorizovanaKonverze.GUI.Controls
         private readonly Label lbMarks = new Label();
         private readonly CheckedListBox lstMarks = new CheckedListBox();
         private readonly TextBox txtAnotherMarks = new TextBox();
+        // Chyba poslední konverze souboru (např. odpověď služby Czech POINT), kterou ConversionDialog
+        // po doběhnutí konverze zobrazí přes FillControl.
+        private readonly Label lbError = new Label();
 
         public eConversionType ConversionType { get; set; }
 
@@ -57,6 +60,10 @@ namespace AutorizovanaKonverze.GUI.Controls
             Controls.Add(cmbApplicant);
             txtNote.Height = 40;
             AddRow("Poznámka:", txtNote, ref y);
+            lbError.Location = new Point(8, y);
+            lbError.Size = new Size(540, 30);
+            lbError.ForeColor = Color.Red;
+            Controls.Add(lbError);
 
             lbMarks.Text = "Ochranné prvky:";
             lbMarks.Location = new Point(340, 8);
@@ -150,6 +157,7 @@ namespace AutorizovanaKonverze.GUI.Controls
             for (int i = 0; i < lstMarks.Items.Count; i++)
                 lstMarks.SetItemChecked(i, info.ProtectiveMarks != null && info.ProtectiveMarks.Contains((string)lstMarks.Items[i]));
             txtAnotherMarks.Text = info.anotherProtectiveMarks ?? string.Empty;
+            lbError.Text = info.State == eFileState.Error ? info.ErrorMessage : string.Empty;
         }
 
         public void ClearControl()
@@ -166,6 +174,7 @@ namespace AutorizovanaKonverze.GUI.Controls
             for (int i = 0; i < lstMarks.Items.Count; i++)
                 lstMarks.SetItemChecked(i, false);
             txtAnotherMarks.Text = string.Empty;
+            lbError.Text = string.Empty;
         }
 
         /// <summary>

@@ -49,6 +49,16 @@ namespace Infragistics.Win.Misc
             set { base.AutoSize = value; ClientArea.AutoSize = value; }
         }
 
+        protected override void OnSizeChanged(System.EventArgs e)
+        {
+            // Before the panel is shown its layout waits; size the client area at once so that its
+            // anchored children keep their designed positions (see UltraPanelClientArea).
+            if (!IsHandleCreated)
+                ClientArea.Bounds = new Rectangle(Padding.Left, Padding.Top,
+                    System.Math.Max(0, ClientSize.Width - Padding.Horizontal), System.Math.Max(0, ClientSize.Height - Padding.Vertical));
+            base.OnSizeChanged(e);
+        }
+
         private void ApplyAppearance()
         {
             appearance.ApplyTo(this);
@@ -77,6 +87,30 @@ namespace Infragistics.Win.Misc
         {
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             BackColor = Color.Transparent;
+        }
+
+        /// <summary>
+        /// The designers add anchored children before they size the panel; until the area is shown,
+        /// a resize takes the children's designed positions as they are instead of moving them.
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (IsHandleCreated)
+            {
+                base.SetBoundsCore(x, y, width, height, specified);
+                return;
+            }
+            var anchors = new AnchorStyles[Controls.Count];
+            for (int i = 0; i < Controls.Count; i++)
+            {
+                anchors[i] = Controls[i].Anchor;
+                if (Controls[i].Dock == DockStyle.None)
+                    Controls[i].Anchor = AnchorStyles.Top | AnchorStyles.Left;
+            }
+            base.SetBoundsCore(x, y, width, height, specified);
+            for (int i = 0; i < Controls.Count; i++)
+                if (Controls[i].Dock == DockStyle.None)
+                    Controls[i].Anchor = anchors[i];
         }
     }
 }
