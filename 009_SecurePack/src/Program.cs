@@ -24,14 +24,6 @@ namespace SecurePack
             // Šablona databáze se kopíruje relativním jménem (SMainForm.CheckDatabaseFile).
             Environment.CurrentDirectory = Path.GetDirectoryName(Application.ExecutablePath);
 
-            Application.ThreadException += (s, e) => SecurePackCommon.Logging.Log.Error(e.Exception);
-            AppDomain.CurrentDomain.UnhandledException += (s, e) =>
-            {
-                var ex = e.ExceptionObject as Exception;
-                if (ex != null)
-                    SecurePackCommon.Logging.Log.Error(ex);
-            };
-
             // Počáteční stav 0: druhá instance čeká, dokud první v MainForm_Load nezaregistruje IPC
             // kanál a semafor neuvolní.
             bool createdNew;

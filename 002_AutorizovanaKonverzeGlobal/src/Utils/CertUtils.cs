@@ -64,8 +64,8 @@ namespace AutorizovanaKonverze.Global.Utils
         }
 
         /// <summary>
-        /// The collection is taken from the current user's personal store; it is still read after
-        /// Close, which only releases the store handle.
+        /// The collection is taken from the current user's personal store and copied, because it is
+        /// still read after Close (Mono empties the store's own collection on Close).
         /// </summary>
         public static X509Certificate2Collection GetX509CertificatesFromStore()
         {
@@ -73,7 +73,7 @@ namespace AutorizovanaKonverze.Global.Utils
             try
             {
                 store.Open(OpenFlags.ReadOnly);
-                return store.Certificates;
+                return new X509Certificate2Collection(store.Certificates);
             }
             finally
             {
