@@ -31,7 +31,11 @@ namespace SecurePack
             using (FileStream instanceLock = LockInstanceFile())
             {
                 // Pod Mono platí pojmenovaný semafor jen uvnitř procesu; první instanci proto
-                // pozná i zámek souboru, který drží po celý běh.
+                // pozná i zámek souboru, který drží po celý běh. Semafor, který druhá instance sama
+                // založila, žádná první instance neuvolní: uvolní ho tedy sama (na první instanci pak
+                // čeká opakované připojení v SingleApplication).
+                if (createdNew && instanceLock == null)
+                    sem.Release();
                 SingleApplication.Run(createdNew && instanceLock != null);
             }
         }
@@ -41,7 +45,10 @@ namespace SecurePack
             FileStream fs = null;
             try
             {
-                fs = new FileStream(Path.Combine(Path.GetTempPath(), SemaphoreName + ".lock"),
+                // Jako semafor ve Windows platí zámek pro jednoho uživatele (jeho složka dat).
+                string dir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                Directory.CreateDirectory(dir);
+                fs = new FileStream(Path.Combine(dir, SemaphoreName + ".lock"),
                     FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 fs.Lock(0, 1);
                 return fs;

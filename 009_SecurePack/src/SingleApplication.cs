@@ -28,8 +28,8 @@ public class SingleApplication
 
             string RemotingChannelName = "VerisignITChannel";
 
-            // pripoj se remote
-            IpcClientChannel clientChannel = new IpcClientChannel(RemotingChannelName, null);
+            // pripoj se remote (binarni formatter je i vychozi volba .NET; Mono s null formatterem spadne)
+            IpcClientChannel clientChannel = new IpcClientChannel(RemotingChannelName, new BinaryClientFormatterSinkProvider());
             ChannelServices.RegisterChannel(clientChannel, false);
             
             MainForm mf = null;

@@ -17,7 +17,8 @@ namespace SBWinCertStorage
     /// <summary>The certificates of the system stores named in SystemStores (e.g. "MY", "ROOT", "CA").</summary>
     public class TElWinCertStorage : SBCustomCertStorage.TElCustomCertStorage
     {
-        private static readonly string[] StoreNames = { "MY", "ROOT", "CA", "AUTHROOT", "TRUSTEDPUBLISHER", "TRUSTEDPEOPLE", "ADDRESSBOOK", "DISALLOWED" };
+        // Windows store names are case-insensitive; Mono's X509Store only knows them in this casing.
+        private static readonly string[] StoreNames = { "My", "Root", "CA", "AuthRoot", "TrustedPublisher", "TrustedPeople", "AddressBook", "Disallowed" };
 
         private readonly TElStringList systemStores = new TElStringList();
         private string loadedKey;
@@ -70,7 +71,8 @@ namespace SBWinCertStorage
             Items.Clear();
             foreach (string name in names)
             {
-                var store = new X509Store(name, Location(AccessType));
+                string known = Array.Find(StoreNames, n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase));
+                var store = new X509Store(known ?? name, Location(AccessType));
                 try
                 {
                     store.Open(OpenFlags.ReadOnly);

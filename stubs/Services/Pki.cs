@@ -157,13 +157,13 @@ namespace Services
         // ---- test certificates ----------------------------------------------------------------
 
         /// <summary>Writes testca.cer, signer.pfx and revoked.pfx (both with the given password) to
-        /// folder. The signers name the CRL at http://127.0.0.1:port/crl/testca.crl; the revoked
-        /// one is listed there from now on.</summary>
+        /// folder. The signers name the CRL at http://crl.test.cz/crl/testca.crl (reached through this
+        /// program set as the HTTP proxy); the revoked one is listed there from now on.</summary>
         public void IssueTestCertificates(string folder, int port, string password)
         {
             Directory.CreateDirectory(folder);
             File.WriteAllBytes(Path.Combine(folder, "testca.cer"), CaCert.GetEncoded());
-            string crlUrl = "http://127.0.0.1:" + port + "/crl/testca.crl";
+            string crlUrl = "http://crl.test.cz/crl/testca.crl";
             WriteSigner(Path.Combine(folder, "signer.pfx"), "Jan Testovací", "Jan", "Testovací", crlUrl, password);
             X509Certificate revoked = WriteSigner(Path.Combine(folder, "revoked.pfx"), "Petr Zneplatněný", "Petr", "Zneplatněný", crlUrl, password);
             Revoke(revoked);

@@ -1,7 +1,8 @@
 // Stands in for the outside servers the program reaches, on one local HTTP port:
 //   POST /czechpoint/...        Czech POINT authorized-conversion service (CzechPoint.cs)
 //   POST /tsa                   RFC 3161 time-stamp authority (application/timestamp-query)
-//   GET  /crl/testca.crl        CRL of the test CA (Pki.cs)
+//   GET  /crl/testca.crl        CRL of the test CA (Pki.cs); also as an HTTP proxy for any host
+//                               (GET http://crl.test.cz/crl/testca.crl), routed by path
 //   GET  /issue?dir=<folder>[&password=<p>]  writes testca.cer, signer.pfx, revoked.pfx to folder
 //   GET  /qca/<COUNTRY>         qualified CA certificates of a country as PEM (CZ: the test CA)
 //   GET  /version.xml           the update check's version file (version from --version)
@@ -66,7 +67,7 @@ namespace Services
             czechPoint = new CzechPoint(pki, accounts);
             HttpListener listener = new HttpListener();
             string prefix = "http://127.0.0.1:" + port + "/";
-            listener.Prefixes.Add(prefix);
+            listener.Prefixes.Add("http://*:" + port + "/"); // any Host: proxied requests too
             listener.Start();
             Console.WriteLine("listening on " + prefix);
             Console.Out.Flush();

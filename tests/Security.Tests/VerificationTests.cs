@@ -23,8 +23,9 @@ namespace Security.Tests
             // The CA's CRL as the program keeps it after a download: in the CRL folder under the path
             // made from the distribution point's URL.
             string crlDir = folder.Path("crl");
-            Directory.CreateDirectory(crlDir);
-            File.WriteAllBytes(Path.Combine(crlDir, TestPki.CrlUrl.Substring("http://".Length).Replace('/', '\\')), TestPki.Instance.Crl);
+            string crlFile = Path.Combine(crlDir, TestPki.CrlUrl.Substring("http://".Length).Replace('/', Path.DirectorySeparatorChar));
+            Directory.CreateDirectory(Path.GetDirectoryName(crlFile));
+            File.WriteAllBytes(crlFile, TestPki.Instance.Crl);
             CertValidation.CRLpath = crlDir;
         }
 

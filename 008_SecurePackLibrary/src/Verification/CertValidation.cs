@@ -516,9 +516,9 @@ namespace SecurePackLibrary.Verification
             int queryIndex = URL.IndexOf('?');
 
             if (queryIndex > 0)
-                return Path.Combine(_CRLpath, URL.Substring(startIndex, queryIndex - startIndex).Replace('/', '\\'));
+                return Path.Combine(_CRLpath, URL.Substring(startIndex, queryIndex - startIndex).Replace('/', Path.DirectorySeparatorChar));
 
-            return Path.Combine(_CRLpath, URL.Substring(startIndex).Replace('/', '\\'));
+            return Path.Combine(_CRLpath, URL.Substring(startIndex).Replace('/', Path.DirectorySeparatorChar));
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinToolbars
         private readonly UltraToolbarsManager manager;
         private readonly ToolStrip header;
         private readonly FlowLayoutPanel groups;
-        private bool inClick;
+        private bool inClick, rebuildAfterClick;
 
         public RibbonView(UltraToolbarsManager manager)
         {
@@ -52,8 +52,9 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             if (inClick && IsHandleCreated)
             {
-                // the clicked item is still in use: rebuild once its click has finished
-                BeginInvoke(new MethodInvoker(Rebuild));
+                // the clicked item is still in use: rebuild once its click has finished (Clicked);
+                // posting here again and again would keep a dialog the click opened from painting
+                rebuildAfterClick = true;
                 return;
             }
             SuspendLayout();
@@ -237,7 +238,15 @@ namespace Infragistics.Win.UltraWinToolbars
             bool outer = !inClick;
             inClick = true;
             try { action(); }
-            finally { if (outer) inClick = false; }
+            finally
+            {
+                if (outer) inClick = false;
+                if (outer && rebuildAfterClick && IsHandleCreated)
+                {
+                    rebuildAfterClick = false;
+                    BeginInvoke(new MethodInvoker(Rebuild));
+                }
+            }
         }
 
         /// <summary>The shared properties of the tool's key (those of the root tool), joining the tool to the manager.</summary>

@@ -29,8 +29,10 @@ namespace SecurePack.Controls.Settings
             try
             {
                 // The key is opened writable. A SecurityException leaves rkApp null, which
-                // _SaveSettings treats as missing write rights.
-                rkApp = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true); // spuštění apliakce po restartu Windows
+                // _SaveSettings treats as missing write rights; a missing key (fresh Mono
+                // registry) is made.
+                rkApp = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true) // spuštění apliakce po restartu Windows
+                    ?? Registry.CurrentUser.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
             } 
             catch (System.Security.SecurityException exc)
             {

@@ -79,6 +79,9 @@ namespace SecurePack.Controls.Verification
                            + ", časově platný: " + (validation.IsTimeValid ? "ano" : "ne"));
             if (validation.Cert != null)
                 node.Nodes.Add("Platnost: " + validation.Cert.ValidFrom + " - " + validation.Cert.ValidTo);
+            if (validation.CRLinfo != null)
+                node.Nodes.Add("Zneplatněný (CRL " + validation.CRLinfo.Value.CRLUniformResourceIdentifier + "): "
+                               + (validation.CRLinfo.Value.isNotRevoked ? "ne" : "ano"));
             // Řetězec certifikátů až ke kořenové autoritě.
             if (validation.IssuerCertValidation != null && validation.IssuerCertValidation != validation && depth < 10)
                 node.Nodes.Add(CreateCertNode(validation.IssuerCertValidation, depth + 1));

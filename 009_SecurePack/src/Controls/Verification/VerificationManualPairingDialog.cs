@@ -48,7 +48,7 @@ namespace SecurePack.Controls.Verification
                     Text = (detached is TmsVerification ? "Časové razítko: " : "Podpis: ") + detached.FileName,
                     AutoEllipsis = true,
                     Dock = DockStyle.Fill,
-                    TextAlign = ContentAlignment.MiddleLeft
+                    TextAlign = ContentAlignment.TopLeft
                 };
                 var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Fill };
                 combo.Items.AddRange(files.ToArray());
