@@ -56,6 +56,10 @@ namespace Security.Tests
             ProgramDir = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
             UserDataDir = Path.Combine(Path.GetTempPath(), "securepack-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(UserDataDir, "share"));
+            // Program.Main makes the test host's folder current, so the first start's copy of the database
+            // template (SMainForm.CheckDatabaseFile) is made here from the program's folder.
+            if (!File.Exists(Paths.GlobalDatabaseDirAndFileName))
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SecurePackDB.mdb"), Paths.GlobalDatabaseDirAndFileName);
 
             PrepareSharedAccounts();
             ui = new Thread(Run) { IsBackground = true, Name = "SecurePack UI" };
