@@ -121,14 +121,27 @@ namespace Security.Tests
             return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        /// <summary>Runs action on the first open form of type T once the modal loop runs (and ready holds).</summary>
+        private static void Press(Form form, string text)
+        {
+            form.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>().First(b => b.Text == text).PerformClick();
+        }
+
+        private static int CompletedPrintJobs()
+        {
+            var lpstat = Process.Start(new ProcessStartInfo("lpstat", "-W completed -o") { UseShellExecute = false, RedirectStandardOutput = true });
+            string jobs = lpstat.StandardOutput.ReadToEnd();
+            lpstat.WaitForExit();
+            return jobs.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length;
+        }
+
+        /// <summary>Runs action on the first open form of type T (for which ready holds) once the modal loop runs.</summary>
         private static void WhenShown<T>(Action<T> action, Func<T, bool> ready = null) where T : Form
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault();
-                if (form == null || (ready != null && !ready(form)))
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => ready == null || ready(f));
+                if (form == null)
                     return;
                 timer.Dispose();
                 form.BeginInvoke(action, form);
@@ -290,7 +303,28 @@ namespace Security.Tests
                 Assert.Equal(guid, DatabaseOperation.GetGuidByConversionID(id));
 
                 using (var detail = new ConversionDetailDlg(id))
+                {
                     Assert.Contains("Pořadové číslo: " + number, detail.Controls.OfType<TextBox>().Single().Text);
+                    detail.Show();
+                    // Preview: the pages the preview window's document draws (the clause text on a white page).
+                    Bitmap page = null;
+                    WhenShown<Infragistics.Win.Printing.UltraPrintPreviewDialog>(preview =>
+                    {
+                        var controller = new System.Drawing.Printing.PreviewPrintController();
+                        preview.Document.PrintController = controller;
+                        preview.Document.Print();
+                        page = new Bitmap(controller.GetPreviewPageInfo().Single().Image);
+                        preview.Close();
+                    });
+                    Press(detail, "Náhled");
+                    Assert.True(Enumerable.Range(0, page.Width * page.Height / 4).Any(i => page.GetPixel(i % page.Width, 4 * i / page.Width).GetBrightness() < 0.5f));
+                    // Print: the print dialog answered with OK sends the job to the default printer.
+                    int printed = CompletedPrintJobs();
+                    WhenShown<Form>(dialog => Press(dialog, "OK"), dialog => dialog.Text == "Print");
+                    Press(detail, "Tisk");
+                    for (int i = 0; i < 100 && CompletedPrintJobs() == printed; i++) System.Threading.Thread.Sleep(100);
+                    Assert.Equal(printed + 1, CompletedPrintJobs());
+                }
             }
             string shown = Path.Combine(Path.GetTempPath(), guid + ".pdf");
             DocumentUtils.ShowFile(guid);

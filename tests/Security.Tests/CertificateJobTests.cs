@@ -61,6 +61,7 @@ namespace Security.Tests
             Filter("certManagementNavigatorPanel1", "CZ");
             app.ClickTool("toolCaManagerActionUpdate");
             Assert.Contains("Test CA", run.Shown("certManagementPanel1"));
+            Detail("certManagementPanel1", "Test CA", "toolCertManagerActionOpenDetailQCA");
             Filter("certManagementNavigatorPanel1", "SK");
             Assert.DoesNotContain("Test CA", run.Shown("certManagementPanel1"));
             Filter("certManagementNavigatorPanel1", null);
@@ -94,9 +95,20 @@ namespace Security.Tests
             });
         }
 
+        /// <summary>The detail of the selected certificate opens in the certificate window.</summary>
+        private void Detail(string panel, string row, string tool)
+        {
+            SelectRow(panel, row);
+            string shown = null;
+            var asked = app.Answer("Certifikát", "OK", f => shown = ProgramHarness.All(f).OfType<TextBox>().Single().Text);
+            app.ClickTool(tool);
+            Assert.True(asked.Done);
+            Assert.Contains("CN=" + row, shown);
+        }
+
         /// <summary>Job 14: two CA certificates (DER and PEM) and a file that is no certificate are added
         /// through the file dialog; the certificates are listed, the other file is left out; the territory
-        /// filter and removing one work.</summary>
+        /// filter, the detail and removing one work.</summary>
         [Fact]
         public void CustomCas_AddedFromFiles_FilteredByTerritory_Removed()
         {
@@ -115,6 +127,7 @@ namespace Security.Tests
             Assert.DoesNotContain("Test CA", run.Shown("customCertManagementPanel1"));
             Filter("customCertManagementNavigatorPanel1", null);
 
+            Detail("customCertManagementPanel1", "Ina CA", "toolCertManagerActionOpenDetailCA");
             SelectRow("customCertManagementPanel1", "Ina CA");
             var asked = app.Answer("Opravdu chcete odebrat", "Yes");
             app.ClickTool("toolCertManagerActionRemoveCertCA");
