@@ -41,9 +41,9 @@ namespace Infragistics.Documents.Report
             var state = g.Save();
             try
             {
-                // work in device pixels: 1 pt = dpi / 72 px
-                g.PageUnit = GraphicsUnit.Pixel;
-                float k = g.DpiX / 72f, ky = g.DpiY / 72f;
+                // work in points, the page's own unit (a printer's graphics under Mono draws in points
+                // whatever DPI it reports)
+                g.PageUnit = GraphicsUnit.Point;
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                 foreach (var line in Lines)
                 {
@@ -53,18 +53,20 @@ namespace Infragistics.Documents.Report
                         if (text.Length == 0) continue;
                         var st = run.Style;
                         var fs = (st.Bold ? FontStyle.Bold : 0) | (st.Italic ? FontStyle.Italic : 0) | (st.Underline ? FontStyle.Underline : 0);
-                        using (var font = new Font(Fonts.GdiFamily(st.Face), st.Size * ky, fs, GraphicsUnit.Pixel))
+                        // the screen font may be wider than the PDF font the line was laid out with: make it smaller to fit
+                        // (a printer's graphics under Mono keeps the glyph advances of a squeezing transform unscaled)
+                        float size = st.Size;
+                        using (var probe = new Font(Fonts.GdiFamily(st.Face), size, fs, GraphicsUnit.Point))
+                        {
+                            float actual = g.MeasureString(text, probe, PointF.Empty, StringFormat.GenericTypographic).Width;
+                            float wanted = Fonts.Width(text, st);
+                            if (actual > wanted && actual > 0) size *= wanted / actual;
+                        }
+                        using (var font = new Font(Fonts.GdiFamily(st.Face), size, fs, GraphicsUnit.Point))
                         using (var brush = new SolidBrush(st.Color))
                         {
-                            float ascent = st.Size * ky * font.FontFamily.GetCellAscent(fs) / font.FontFamily.GetEmHeight(fs);
-                            // the screen font may be wider than the PDF font the line was laid out with: squeeze it to fit
-                            float wanted = Fonts.Width(text, st) * k;
-                            float actual = g.MeasureString(text, font, PointF.Empty, StringFormat.GenericTypographic).Width;
-                            var saved = g.Save();
-                            g.TranslateTransform(run.X * k, line.Baseline * ky - ascent);
-                            if (actual > wanted && actual > 0) g.ScaleTransform(wanted / actual, 1f);
-                            g.DrawString(text, font, brush, 0, 0, StringFormat.GenericTypographic);
-                            g.Restore(saved);
+                            float top = line.Baseline - size * font.FontFamily.GetCellAscent(fs) / font.FontFamily.GetEmHeight(fs);
+                            g.DrawString(text, font, brush, run.X, top, StringFormat.GenericTypographic);
                         }
                     }
                 }

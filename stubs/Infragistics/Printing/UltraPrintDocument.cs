@@ -59,7 +59,10 @@ namespace Infragistics.Win.Printing
             if (document == null) return;
             using (var dlg = new PrintDialog { Document = document, UseEXDialog = true })
             {
-                if (dlg.ShowDialog(this) == DialogResult.OK) document.Print();
+                if (dlg.ShowDialog(this) != DialogResult.OK) return;
+                // Mono's preview control leaves its preview controller on the document: print to the printer.
+                document.PrintController = new StandardPrintController();
+                document.Print();
             }
         }
     }
