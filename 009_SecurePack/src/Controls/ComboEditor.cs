@@ -1,17 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
-using Infragistics.Win.Misc;
 
 namespace SecurePack.Controls
 {
     /// <summary>
     /// Rozbalovací seznam s titulkem. Položky mají celočíselný klíč (Value) a text (Value_text).
     /// </summary>
-    public class ComboEditor : UserControl
+    public class ComboEditor : LabelledEditor
     {
         /// <summary>
         /// Položka seznamu: klíč a zobrazený text.
@@ -23,41 +21,25 @@ namespace SecurePack.Controls
             public override string ToString() { return Text; }
         }
 
-        private bool m_HorizontalOrientation = true;
-        private int m_LabelWidth = 100;
         private bool m_AlignmentRight;
         private bool m_FreeText;
         private bool m_TextPortionEditable;
 
-        private UltraLabel ultraLabel1;
         private ComboBox comboBox1;
 
         public ComboEditor()
         {
-            InitializeComponent();
-            NastavGrafiku();
+            this.comboBox1 = new ComboBox();
+            this.comboBox1.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.comboBox1.Name = "comboBox1";
+            this.comboBox1.SelectedIndexChanged += new EventHandler(this.comboBox1_SelectedIndexChanged);
+            InitializeComponent(this.comboBox1, "ComboEditor");
         }
 
         /// <summary>
         /// Změna vybrané položky.
         /// </summary>
         public event EventHandler<EventArgs> SelectionChanged;
-
-        [Category("_ComboEditor"), DefaultValue(true), Browsable(true)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        public bool HorizontalOrientation
-        {
-            get { return m_HorizontalOrientation; }
-            set { m_HorizontalOrientation = value; NastavGrafiku(); }
-        }
-
-        [Category("_ComboEditor"), DefaultValue(100), Browsable(true)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        public int LabelWidth
-        {
-            get { return m_LabelWidth; }
-            set { m_LabelWidth = value; NastavGrafiku(); }
-        }
 
         [Category("_ComboEditor"), DefaultValue(false), Browsable(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
@@ -68,28 +50,9 @@ namespace SecurePack.Controls
             set { m_AlignmentRight = value; NastavGrafiku(); }
         }
 
-        [Category("_ComboEditor"), Browsable(true)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        public int ControlWidth
+        protected override HAlign HorizontalLabelAlign
         {
-            get { return this.Width; }
-            set { this.Width = value; }
-        }
-
-        [Category("_ComboEditor"), Browsable(true)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        public int ControlHeight
-        {
-            get { return this.Height; }
-            set { this.Height = value; }
-        }
-
-        [Category("_ComboEditor"), DefaultValue("Label"), Browsable(true)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        public string LabelText
-        {
-            get { return ultraLabel1.Text; }
-            set { ultraLabel1.Text = value; }
+            get { return m_AlignmentRight ? HAlign.Right : HAlign.Left; }
         }
 
         /// <summary>
@@ -189,15 +152,6 @@ namespace SecurePack.Controls
             comboBox1.EndUpdate();
         }
 
-        /// <summary>
-        /// Přesune fokus do seznamu.
-        /// </summary>
-        public void SetInputFocus()
-        {
-            comboBox1.Select();
-            comboBox1.Focus();
-        }
-
         private int IndexOf(Predicate<Item> match)
         {
             for (int i = 0; i < comboBox1.Items.Count; i++)
@@ -213,52 +167,10 @@ namespace SecurePack.Controls
             comboBox1.DropDownStyle = (m_FreeText || m_TextPortionEditable) ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
         }
 
-        private void NastavGrafiku()
-        {
-            if (m_HorizontalOrientation)
-            {
-                ultraLabel1.Dock = DockStyle.Left;
-                ultraLabel1.Width = m_LabelWidth;
-                ultraLabel1.Appearance.TextVAlign = VAlign.Middle;
-                ultraLabel1.Appearance.TextHAlign = m_AlignmentRight ? HAlign.Right : HAlign.Left;
-                comboBox1.Dock = DockStyle.Fill;
-            }
-            else
-            {
-                ultraLabel1.Dock = DockStyle.Top;
-                ultraLabel1.Height = 21;
-                ultraLabel1.Appearance.TextVAlign = VAlign.Bottom;
-                ultraLabel1.Appearance.TextHAlign = HAlign.Left;
-                comboBox1.Dock = DockStyle.Top;
-            }
-        }
-
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (SelectionChanged != null && !DesignMode)
                 SelectionChanged(this, e);
-        }
-
-        private void InitializeComponent()
-        {
-            this.ultraLabel1 = new UltraLabel();
-            this.comboBox1 = new ComboBox();
-            this.SuspendLayout();
-            this.ultraLabel1.Appearance = new Infragistics.Win.Appearance();
-            this.ultraLabel1.Name = "ultraLabel1";
-            this.ultraLabel1.Text = "Label";
-            this.comboBox1.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.comboBox1.Name = "comboBox1";
-            this.comboBox1.TabIndex = 0;
-            this.comboBox1.SelectedIndexChanged += new EventHandler(this.comboBox1_SelectedIndexChanged);
-            this.AutoScaleMode = AutoScaleMode.None;
-            this.BackColor = Color.Transparent;
-            this.Controls.Add(this.comboBox1);
-            this.Controls.Add(this.ultraLabel1);
-            this.MinimumSize = new Size(21, 21);
-            this.Name = "ComboEditor";
-            this.Size = new Size(200, 21);
-            this.ResumeLayout(false);
         }
     }
 }
