@@ -121,11 +121,6 @@ namespace Security.Tests
             return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        private static void Press(Form form, string text)
-        {
-            form.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>().First(b => b.Text == text).PerformClick();
-        }
-
         private static int CompletedPrintJobs()
         {
             var lpstat = Process.Start(new ProcessStartInfo("lpstat", "-W completed -o") { UseShellExecute = false, RedirectStandardOutput = true });
@@ -316,12 +311,12 @@ namespace Security.Tests
                         page = new Bitmap(controller.GetPreviewPageInfo().Single().Image);
                         preview.Close();
                     });
-                    Press(detail, "Náhled");
+                    ProgramHarness.Click(detail, "Náhled");
                     Assert.True(Enumerable.Range(0, page.Width * page.Height / 4).Any(i => page.GetPixel(i % page.Width, 4 * i / page.Width).GetBrightness() < 0.5f));
                     // Print: the print dialog answered with OK sends the job to the default printer.
                     int printed = CompletedPrintJobs();
-                    WhenShown<Form>(dialog => Press(dialog, "OK"), dialog => dialog.Text == "Print");
-                    Press(detail, "Tisk");
+                    WhenShown<Form>(dialog => ProgramHarness.Click(dialog, "OK"), dialog => dialog.Text == "Print");
+                    ProgramHarness.Click(detail, "Tisk");
                     for (int i = 0; i < 100 && CompletedPrintJobs() == printed; i++) System.Threading.Thread.Sleep(100);
                     Assert.Equal(printed + 1, CompletedPrintJobs());
                 }
