@@ -55,17 +55,19 @@ namespace Infragistics.Documents.Report
                         var fs = (st.Bold ? FontStyle.Bold : 0) | (st.Italic ? FontStyle.Italic : 0) | (st.Underline ? FontStyle.Underline : 0);
                         // the screen font may be wider than the PDF font the line was laid out with: make it smaller to fit
                         // (a printer's graphics under Mono keeps the glyph advances of a squeezing transform unscaled)
-                        float size = st.Size;
-                        using (var probe = new Font(Fonts.GdiFamily(st.Face), size, fs, GraphicsUnit.Point))
+                        var font = new Font(Fonts.GdiFamily(st.Face), st.Size, fs, GraphicsUnit.Point);
+                        float actual = g.MeasureString(text, font, PointF.Empty, StringFormat.GenericTypographic).Width;
+                        float wanted = Fonts.Width(text, st);
+                        if (actual > wanted && actual > 0)
                         {
-                            float actual = g.MeasureString(text, probe, PointF.Empty, StringFormat.GenericTypographic).Width;
-                            float wanted = Fonts.Width(text, st);
-                            if (actual > wanted && actual > 0) size *= wanted / actual;
+                            var smaller = new Font(Fonts.GdiFamily(st.Face), st.Size * wanted / actual, fs, GraphicsUnit.Point);
+                            font.Dispose();
+                            font = smaller;
                         }
-                        using (var font = new Font(Fonts.GdiFamily(st.Face), size, fs, GraphicsUnit.Point))
+                        using (font)
                         using (var brush = new SolidBrush(st.Color))
                         {
-                            float top = line.Baseline - size * font.FontFamily.GetCellAscent(fs) / font.FontFamily.GetEmHeight(fs);
+                            float top = line.Baseline - font.Size * font.FontFamily.GetCellAscent(fs) / font.FontFamily.GetEmHeight(fs);
                             g.DrawString(text, font, brush, run.X, top, StringFormat.GenericTypographic);
                         }
                     }
