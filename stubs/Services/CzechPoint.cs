@@ -6,6 +6,7 @@
 //   timestamp  query_seq="1" with tsa/tsa_in (hex hash)  -> tsa/tsa_out (base64 RFC 3161 reply)
 //   register   query_seq="2" (filled clause + evidence); EL answers with a confirmation step
 //   confirm    query_seq="3" (EL: the step-1 answer posted back)  -> registered clause
+// The evidence-number counter is kept in dataDir/evidence.txt, so restarts go on counting.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -34,12 +35,15 @@ namespace Services
         readonly Dictionary<string, string> accounts;
         readonly Dictionary<string, Session> sessions = new Dictionary<string, Session>();
         readonly object sync = new object();
+        readonly string counterFile;
         int evidenceCounter;
 
-        public CzechPoint(Pki pki, Dictionary<string, string> accounts)
+        public CzechPoint(Pki pki, Dictionary<string, string> accounts, string dataDir)
         {
             this.pki = pki;
             this.accounts = accounts;
+            counterFile = Path.Combine(dataDir, "evidence.txt");
+            if (File.Exists(counterFile)) evidenceCounter = int.Parse(File.ReadAllText(counterFile).Trim());
         }
 
         class Fault : Exception { public Fault(string m) : base(m) { } }
@@ -234,7 +238,11 @@ namespace Services
         string Commit(XmlDocument doc, Session s)
         {
             int n;
-            lock (sync) n = ++evidenceCounter;
+            lock (sync)
+            {
+                n = ++evidenceCounter;
+                File.WriteAllText(counterFile, n.ToString());
+            }
             string number = DateTime.Now.Year + "/" + n.ToString("D6");
             XmlElement dolozka = (XmlElement)doc.SelectSingleNode("/root/dolozka");
             Add(dolozka, "evidencni_cislo", number);

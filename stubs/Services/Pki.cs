@@ -157,13 +157,15 @@ namespace Services
         // ---- test certificates ----------------------------------------------------------------
 
         /// <summary>Writes testca.cer, signer.pfx and revoked.pfx (both with the given password) to
-        /// folder. The signers name the CRL at http://crl.test.cz/crl/testca.crl (reached through this
-        /// program set as the HTTP proxy); the revoked one is listed there from now on.</summary>
+        /// folder. The signers name the CRL at http://crl.example.com/crl/testca.crl (reached through this
+        /// program set as the HTTP proxy); the revoked one is listed there from now on. example.com is
+        /// reserved (RFC 2606); .test is not used as 008's CertValidation.URLtoPath takes only 2-3 letter
+        /// top-level domains.</summary>
         public void IssueTestCertificates(string folder, int port, string password)
         {
             Directory.CreateDirectory(folder);
             File.WriteAllBytes(Path.Combine(folder, "testca.cer"), CaCert.GetEncoded());
-            string crlUrl = "http://crl.test.cz/crl/testca.crl";
+            string crlUrl = "http://crl.example.com/crl/testca.crl";
             WriteSigner(Path.Combine(folder, "signer.pfx"), "Jan Testovací", "Jan", "Testovací", crlUrl, password);
             X509Certificate revoked = WriteSigner(Path.Combine(folder, "revoked.pfx"), "Petr Zneplatněný", "Petr", "Zneplatněný", crlUrl, password);
             Revoke(revoked);

@@ -2,13 +2,13 @@
 //   POST /czechpoint/...        Czech POINT authorized-conversion service (CzechPoint.cs)
 //   POST /tsa                   RFC 3161 time-stamp authority (application/timestamp-query)
 //   GET  /crl/testca.crl        CRL of the test CA (Pki.cs); also as an HTTP proxy for any host
-//                               (GET http://crl.test.cz/crl/testca.crl), routed by path
-//   GET  /issue?dir=<folder>[&password=<p>]  writes testca.cer, signer.pfx, revoked.pfx to folder
+//                               (GET http://crl.example.com/crl/testca.crl), routed by path
 //   GET  /qca/<COUNTRY>         qualified CA certificates of a country as PEM (CZ: the test CA)
 //   GET  /version.xml           the update check's version file (version from --version)
 // Usage: mono Services.exe <port> [dataDir] [--account login:password]... [--version 9.9.9] [--version-date yyyy-MM-dd]
 //        mono Services.exe --issue <folder> <port> [dataDir] [--password p]
 // Environment instead of options: SERVICES_ACCOUNTS="login:password;...", SERVICES_VERSION.
+// Only requests from this machine (a loopback remote address) are answered; others get 403.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -64,12 +64,14 @@ namespace Services
                 return 0;
             }
 
-            czechPoint = new CzechPoint(pki, accounts);
+            czechPoint = new CzechPoint(pki, accounts, dataDir);
             HttpListener listener = new HttpListener();
             string prefix = "http://127.0.0.1:" + port + "/";
-            listener.Prefixes.Add("http://*:" + port + "/"); // any Host: proxied requests too
+            // Mono matches a request's Host against the prefixes: a 127.0.0.1 prefix answers proxied
+            // requests (Host crl.example.com) with 400, so "*" (all interfaces) and Serve refuses the rest.
+            listener.Prefixes.Add("http://*:" + port + "/");
             listener.Start();
-            Console.WriteLine("listening on " + prefix);
+            Console.WriteLine("listening on " + prefix + " (answering this machine only)");
             Console.Out.Flush();
             while (true)
             {
@@ -98,7 +100,12 @@ namespace Services
             byte[] body;
             try
             {
-                if (req.HttpMethod == "POST" && path == "/tsa")
+                if (!IPAddress.IsLoopback(req.RemoteEndPoint.Address))
+                {
+                    status = 403;
+                    body = Encoding.UTF8.GetBytes("only requests from this machine are answered\n");
+                }
+                else if (req.HttpMethod == "POST" && path == "/tsa")
                 {
                     body = pki.Timestamp(ReadAll(req.InputStream));
                     type = "application/timestamp-reply";
@@ -113,11 +120,6 @@ namespace Services
                 {
                     body = pki.Crl();
                     type = "application/pkix-crl";
-                }
-                else if (req.HttpMethod == "GET" && path == "/issue" && !string.IsNullOrEmpty(req.QueryString["dir"]))
-                {
-                    pki.IssueTestCertificates(req.QueryString["dir"], port, req.QueryString["password"] ?? "test");
-                    body = Encoding.UTF8.GetBytes("issued testca.cer, signer.pfx, revoked.pfx to " + req.QueryString["dir"] + "\n");
                 }
                 else if (req.HttpMethod == "GET" && path.StartsWith("/qca/"))
                 {

@@ -35,7 +35,7 @@ namespace Security.Tests
     /// </summary>
     internal sealed class TestPki
     {
-        public const string CrlUrl = "http://crl.test.cz/testca.crl";
+        public const string CrlUrl = "http://crl.example.com/testca.crl";
         public const string Password = "test";
         private static readonly SecureRandom Random = new SecureRandom();
         public static readonly TestPki Instance = new TestPki();

@@ -18,7 +18,7 @@ using VerificationResult = SecurePackLibrary.Verification.GeneralVerification.Ve
 namespace Security.Tests
 {
     /// <summary>
-    /// The services stand-in on a free port (TSA; CRL of its CA at http://crl.test.cz/..., reached only with
+    /// The services stand-in on a free port (TSA; CRL of its CA at http://crl.example.com/..., reached only with
     /// the stand-in as the HTTP proxy; qualified-CA list /qca/CZ) and its issued certificates. Per test: a
     /// fresh verification book (TestFolder) and CRL folder, the program's proxy setting and CertIQ's address
     /// pointed at the stand-in; restored afterwards.
@@ -189,7 +189,7 @@ namespace Security.Tests
             MultipleVerification stored = DBOperations.SelectMultipleVerifications(run.UserGuid, default(TimeConfig)).Single();
             Assert.Equal(new[] { "smlouva_SIGNED.pdf", "zprava.txt" }, stored.FilesVerifications.Select(x => x.FileName).OrderBy(x => x).ToArray());
             Assert.All(stored.FilesVerifications, x => Assert.Equal(VerificationResult.Ok, x.GeneralVerifications.Single().VerificationResult));
-            Assert.True(File.Exists(Path.Combine(run.CrlDir, "crl.test.cz\\crl\\testca.crl")));
+            Assert.True(File.Exists(Path.Combine(run.CrlDir, "crl.example.com\\crl\\testca.crl")));
             Assert.Contains("zprava.txt_SIGNATURE.p7s", run.Shown("verificationPanel1"));
         }
 
@@ -205,7 +205,7 @@ namespace Security.Tests
             MultipleVerification result = run.VerifyFromCommandLine(run.Folder.Path("dodatek.txt_SIGNATURE.p7s"));
 
             Assert.Equal(VerificationResult.NotAllCertificatesAreValid, result.FilesVerifications.Single().GeneralVerifications.Single().VerificationResult);
-            Assert.True(File.Exists(Path.Combine(run.CrlDir, "crl.test.cz\\crl\\testca.crl")));
+            Assert.True(File.Exists(Path.Combine(run.CrlDir, "crl.example.com\\crl\\testca.crl")));
         }
     }
 }
