@@ -55,7 +55,7 @@ namespace SecurePack.Controls
         
         public void _Convert()
         {
-            // Unknown means no converter is available, so nothing can be converted.
+            // None means no converter is available, so nothing can be converted.
             if (m_PDFConversionType == PDFConversionType.None)
             {
                 System.Windows.Forms.MessageBox.Show("Není k dispozici žádný konvertor!",
