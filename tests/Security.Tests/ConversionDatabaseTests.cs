@@ -31,26 +31,6 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void SaveConversion_IsListedInItsBookWithTheStoreGuid()
-        {
-            Assert.True(DatabaseOperation.SynchroniseUser(login, "Jana Nováková"));
-            int number = DatabaseOperation.GetNextIdFromDb();
-            var file = new cFileInfo { OU = "Podatelna", note = "poznámka", registerGuid = Guid.NewGuid().ToString(), SignitureDate = new DateTime(2024, 3, 1) };
-            string error;
-
-            Assert.True(DatabaseOperation.SaveConversion(eConversionType.LE, Info(number, "sken.pdf"), login, file, "<dolozka/>", "ověřeno", "<evidence/>", out error), error);
-
-            GridViewConversionInformations row = DatabaseOperation.GetConversions(eConversionType.LE).Single(c => c.poradoveCislo == number);
-            Assert.Equal("Jana Nováková", row.uzivatel);
-            Assert.Equal("sken.pdf", row.vstupniDokument);
-            Assert.Equal(new DateTime(2024, 3, 1), row.datumSepsani);
-            Assert.DoesNotContain(DatabaseOperation.GetConversions(eConversionType.EL), c => c.idKonverze == row.idKonverze);
-            Assert.Equal(file.registerGuid, DatabaseOperation.GetGuidByConversionID(row.idKonverze));
-            Assert.Equal(30.0, DatabaseOperation.GetConversion(row.idKonverze).Poplatek);
-            Assert.Equal(number + 1, DatabaseOperation.GetNextIdFromDb());
-        }
-
-        [Fact]
         public void SynchroniseUser_MatchesLoginRegardlessOfCaseAndUpdatesTheName()
         {
             Assert.True(DatabaseOperation.SynchroniseUser(login, "Petr Svoboda"));

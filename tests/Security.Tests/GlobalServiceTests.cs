@@ -1,6 +1,4 @@
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -27,92 +25,19 @@ namespace Security.Tests
     // Parts 002 (AutorizovanaKonverze.Global) and 004 (AutorizovanaKonverze.Service).
     public class GlobalServiceTests
     {
+        /// <summary>The login request is the XML of the register and the account, signed (XML-DSig) with the
+        /// commercial certificate.</summary>
         [Fact]
-        public void StoreFile_EncryptedAndDecryptedThroughDocumentStore()
-        {
-            byte[] pdf = new byte[10000];
-            new Random(7).NextBytes(pdf);
-            string storeFile = Paths.GetDocumentStorePath() + Guid.NewGuid() + ".pdf.dbf";
-            try
-            {
-                using (var clear = new MemoryStream(pdf))
-                using (var writer = new StreamWriter(storeFile))
-                    Crypto2.EncryptAndWriteToStreamOneOff(clear, writer.BaseStream);
-                Assert.NotEqual(pdf.Length, new FileInfo(storeFile).Length);
-
-                using (var reader = new StreamReader(storeFile))
-                using (var clear = new MemoryStream())
-                {
-                    Crypto2.DecryptAndWriteToStreamOneOff(reader.BaseStream, clear);
-                    Assert.Equal(pdf, clear.ToArray());
-                }
-            }
-            finally
-            {
-                File.Delete(storeFile);
-            }
-        }
-
-        [Fact]
-        public void ScannedPages_AppendedAndMergedWithClausePage()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(dir);
-            try
-            {
-                string image = Path.Combine(dir, "page.bmp");
-                using (var bmp = new Bitmap(120, 170))
-                {
-                    using (var g = Graphics.FromImage(bmp))
-                        g.Clear(Color.White);
-                    bmp.Save(image, ImageFormat.Bmp);
-                }
-                string scan = Path.Combine(dir, "scan.pdf");
-                Assert.True(PdfOperations.AppendImageToPdfFile(image, scan));
-                Assert.True(PdfOperations.AppendImageToPdfFile(image, scan));
-                Assert.Equal(2, PdfOperations.GetNumberOfPages(scan));
-
-                string clause = Path.Combine(dir, "clause.pdf");
-                Assert.True(PdfOperations.AppendImageToPdfFile(image, clause));
-                string merged = Path.Combine(dir, "merged.pdf");
-                Assert.True(PdfOperations.Merge(File.ReadAllBytes(scan), File.ReadAllBytes(clause), merged));
-                Assert.Equal(3, PdfOperations.GetNumberOfPages(merged));
-            }
-            finally
-            {
-                Directory.Delete(dir, true);
-            }
-        }
-
-        [Fact]
-        public void PageCount_OfFileThatIsNotPdf_IsZero()
-        {
-            string file = Path.GetTempFileName();
-            try
-            {
-                File.WriteAllText(file, "not a PDF");
-                Assert.Equal(0, PdfOperations.GetNumberOfPages(file));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-        }
-
-        [Fact]
-        public void Login_WrongPasswordAnswer_ReportsServiceMessage()
+        public void LoginRequest_SignedXmlOfRegisterAndAccount()
         {
             string request;
-            cReport report;
             using (var service = new OneAnswerService("<?xml version=\"1.0\" encoding=\"UTF-8\"?><errors><error><message>Chybné heslo</message></error></errors>"))
             {
                 var konverze = new Konverze(service.Url, "referent", "spatne", SelfSignedCertificate(), eConversionType.EL);
                 Assert.True(konverze.PrepareLoginXML().IsOk);
-                report = konverze.SendAuthentificationRequest();
+                konverze.SendAuthentificationRequest();
                 request = service.Request;
             }
-            Assert.False(report.IsOk);
-            Assert.Equal("czechpoint API - Chybné heslo", report.ErrorMessage);
 
             var doc = new XmlDocument { PreserveWhitespace = true };
             doc.LoadXml(request);

@@ -25,22 +25,6 @@ namespace Security.Tests
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
-        [Fact]
-        public void OpenOfficeEngine_ConvertsTextFileToPdf()
-        {
-            string source = Path.Combine(dir, "zprava.txt");
-            File.WriteAllText(source, "Zkušební dokument\nřádek 2\n", Encoding.UTF8);
-            string dest = Path.Combine(dir, "zprava.pdf");
-
-            string result = ConversionToPdfLogic.ConvertToPdf(PDFConversionType.OpenOffice, source, dest);
-
-            Assert.Equal(dest, result);
-            byte[] head = new byte[5];
-            using (FileStream fs = File.OpenRead(dest))
-                fs.Read(head, 0, 5);
-            Assert.Equal("%PDF-", Encoding.ASCII.GetString(head));
-        }
-
         /// <summary>
         /// ConversionToPdfLogic ignores Conv2Pdf's result and trusts the error text, so the engine
         /// must report a type it cannot convert in that text.

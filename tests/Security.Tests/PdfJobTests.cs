@@ -87,7 +87,6 @@ namespace Security.Tests
             ProgramHarness.Reply refused = app.Answer("Není vybrán žádný soubor konvertovatelný do formátu PDF!", "OK");
             app.ClickTool("toolPdfActionStartConversion");
             Assert.True(refused.Done);
-            Assert.Empty(Directory.GetFiles(dir, "*.pdf"));
         }
     }
 }

@@ -53,13 +53,12 @@ namespace Security.Tests
 
         public ProgramHarness()
         {
-            ProgramDir = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
+            ProgramDir = AppDomain.CurrentDomain.BaseDirectory; // SecurePack.exe and its files (not the shadow copy)
             UserDataDir = Path.Combine(Path.GetTempPath(), "securepack-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(UserDataDir, "share"));
-            // Program.Main makes the test host's folder current, so the first start's copy of the database
-            // template (SMainForm.CheckDatabaseFile) is made here from the program's folder.
-            if (!File.Exists(Paths.GlobalDatabaseDirAndFileName))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SecurePackDB.mdb"), Paths.GlobalDatabaseDirAndFileName);
+            // Program.Main makes the test host's folder current, where the first start (SMainForm.CheckDatabaseFile)
+            // looks for the database template: it lies there as beside SecurePack.exe.
+            File.Copy(Path.Combine(ProgramDir, "SecurePackDB.mdb"), Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "SecurePackDB.mdb"), true);
 
             PrepareSharedAccounts();
             ui = new Thread(Run) { IsBackground = true, Name = "SecurePack UI" };
@@ -232,6 +231,13 @@ namespace Security.Tests
             var b = All(root).OfType<Button>().FirstOrDefault(x => x.Visible && Plain(x.Text) == Plain(buttonText));
             if (b == null) throw new InvalidOperationException("No button '" + buttonText + "' in " + root.Text);
             b.PerformClick();
+        }
+
+        /// <summary>Drops the files on the control, as the user drags them from a file manager.</summary>
+        public static void Drop(Control target, params string[] files)
+        {
+            var args = new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, 10, 10, DragDropEffects.Copy, DragDropEffects.Copy);
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { args });
         }
 
         private static string Plain(string s) { return (s ?? "").Replace("&", "").Trim().ToLowerInvariant(); }

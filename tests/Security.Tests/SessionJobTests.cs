@@ -26,8 +26,8 @@ namespace Security.Tests
             Assert.True(app.Invoke(() => ProgramHarness.All(app.Main).OfType<ToolStrip>().Any(t => t.Items.ContainsKey("RibbonTab_ribbonTabCommon"))));
         }
 
-        /// <summary>Job 2: a second instance's "&lt;file&gt; V" reaches the first (ProcessMessage, called on a
-        /// remoting thread) and opens the verification wizard with the file.</summary>
+        /// <summary>Job 2: a second SecurePack.exe started with "&lt;file&gt; V" hands the file over IPC to this
+        /// instance, which opens the verification wizard with the file.</summary>
         [Fact]
         public void SecondInstance_FileOpensVerificationWizard()
         {
@@ -37,7 +37,13 @@ namespace Security.Tests
             var reply = app.Answer("WizardNewVerificationForm", "Zrušit",
                 f => listed = ProgramHarness.All(f).OfType<System.Windows.Forms.ListView>().Any(l => l.Items.Cast<ListViewItem>().Any(i => i.Text == Path.GetFileName(file))));
             var closed = app.Answer("Přejete si zrušit operaci ověřování", "Yes");
-            app.Main.ProcessMessage("V", file);
+            // same TMPDIR (IPC socket) and user data (instance lock) as this instance: inherited
+            using (var second = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
+                "\"" + Path.Combine(app.ProgramDir, "SecurePack.exe") + "\" \"" + file + "\" V") { UseShellExecute = false }))
+            {
+                Assert.True(second.WaitForExit(60000));
+                Assert.Equal(0, second.ExitCode);
+            }
             Assert.True(app.Wait(closed));
             Assert.True(listed);
         }

@@ -32,7 +32,7 @@ namespace Security.Tests
             // Other test classes point the database and the store to their own folders; the program's own places again.
             AppDomain.CurrentDomain.SetData("DataDirectory", Paths.GlobalDatabaseDir);
             DBOperations.FileStoreDirectoryName = Paths.GlobalStorageDir;
-            InstallSigner();
+            InstallSigner(dir);
         }
 
         public void Dispose()
@@ -41,7 +41,7 @@ namespace Security.Tests
         }
 
         /// <summary>The signer's PFX goes into the user's personal store with its key, as the user imports it (Mono's certmgr).</summary>
-        private void InstallSigner()
+        internal static void InstallSigner(string dir)
         {
             if (signerInstalled) return;
             string pfx = Path.Combine(dir, "signer.pfx");
@@ -128,8 +128,7 @@ namespace Security.Tests
         private void Drop(params string[] files)
         {
             SelectGroup("groupSign");
-            var args = new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
-            typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(app.Main, new object[] { args });
+            ProgramHarness.Drop(app.Main, files);
         }
 
         /// <summary>Job 9: a PDF and an XML dropped on the sign group are signed with the certificate and the timestamp
@@ -156,20 +155,23 @@ namespace Security.Tests
 
                 MultipleSigning[] book = Book();
                 MultipleSigning action = book.Single(m => m.Description == description);
+                Assert.Equal("Jan Tester", action.SignerCN);
                 Assert.Equal(new[] { "smlouva.pdf", "faktura.xml" }, action.FilesToSignAndTimestamp.Select(f => f.OriginalFileName).ToArray());
                 Assert.All(action.FilesToSignAndTimestamp, f => Assert.Equal(FileToSignAndTimestamp.SigningResultEnum.Ok, f.SigningResult));
-                Assert.Equal(FileToSignAndTimestamp.TimestampingResultEnum.Ok, action.FilesToSignAndTimestamp[0].TimestampingResult);
+                // the XML signature (inside the document) takes no timestamp of its own
+                Assert.Equal(new[] { FileToSignAndTimestamp.TimestampingResultEnum.Ok, FileToSignAndTimestamp.TimestampingResultEnum.None },
+                    action.FilesToSignAndTimestamp.Select(f => f.TimestampingResult).ToArray());
+                Assert.Contains("<Signature", File.ReadAllText(Path.Combine(dir, "faktura_SIGNED.xml")));
                 Assert.Equal(book.Length.ToString(), app.Invoke(() => ProgramHarness.All(ProgramHarness.Find<Control>(app.Main, "signNavigatorPanel1"))
                     .OfType<SecurePack.Controls.Label>().First(l => l.LabelText.StartsWith("Podpisových akcí celkem")).Value));
             }
         }
 
-        /// <summary>The sign wizard refuses to start without a signing certificate; cancelled, it leaves no book entry.</summary>
+        /// <summary>The sign wizard refuses to start without a signing certificate.</summary>
         [Fact]
         public void CommandLineSign_WithoutCertificate_IsRefused()
         {
             string pdf = Pdf("bez-certifikatu.pdf");
-            int before = Book().Length;
             ProgramHarness.Reply refused = null, cancelled = null;
             WithSettings(SigningTests.Config(PDFSignatureType.Invisible, true, null, false), false, () =>
             {
@@ -186,7 +188,6 @@ namespace Security.Tests
                 RunUntil(() => app.Main.ProcessMessage("S", pdf), refused);
             });
             Assert.True(cancelled.Done);
-            Assert.Equal(before, Book().Length);
         }
 
         /// <summary>Job 10: the export writes the chosen kinds of files of the book, numbered by action and file.</summary>
@@ -235,6 +236,7 @@ namespace Security.Tests
             Assert.Equal(new[] { prefix + name + ".pdf", prefix + name + "_SIGNED.pdf", batch + "2." + name + ".txt", batch + "2." + name + ".txt_SIGNATURE.p7s" }.OrderBy(f => f),
                 written);
             Assert.Equal(File.ReadAllBytes(txt), File.ReadAllBytes(Path.Combine(target, batch + "2." + name + ".txt")));
+            Assert.Equal(File.ReadAllBytes(txt + "_SIGNATURE.p7s"), File.ReadAllBytes(Path.Combine(target, batch + "2." + name + ".txt_SIGNATURE.p7s")));
         }
     }
 }

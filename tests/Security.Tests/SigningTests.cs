@@ -266,36 +266,6 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void Sign_PdfXmlAndDetachedP7s_WithTimestamp_StoredInSignatureBook()
-        {
-            using (var tsa = new TestTsa())
-            {
-                string pdf = folder.Pdf("smlouva.pdf");
-                string xml = folder.Text("data.xml", "<?xml version=\"1.0\"?><faktura><cena>100</cena></faktura>");
-                string txt = folder.Text("zprava.txt", "obsah zprávy");
-                MultipleSigning signing = Batch(new[] { pdf, xml, txt }, Config(PDFSignatureType.Invisible, true, tsa.Url, false));
-
-                Assert.True(signing.SignAndTimestamp());
-                Assert.True(signing.IsOverallOK);
-                Assert.All(signing.FilesToSignAndTimestamp, f => Assert.Equal(FileToSignAndTimestamp.SigningResultEnum.Ok, f.SigningResult));
-                // the XML signature takes no timestamp of its own
-                Assert.Equal(new[] { FileToSignAndTimestamp.TimestampingResultEnum.Ok, FileToSignAndTimestamp.TimestampingResultEnum.None, FileToSignAndTimestamp.TimestampingResultEnum.Ok },
-                    signing.FilesToSignAndTimestamp.Select(f => f.TimestampingResult).ToArray());
-                Assert.Equal(new[] { "smlouva_SIGNED.pdf", "data_SIGNED.xml", "zprava.txt_SIGNATURE.p7s" },
-                    signing.FilesToSignAndTimestamp.Select(f => f.SignatureFileName).ToArray());
-                Assert.Contains("<Signature", File.ReadAllText(folder.Path("data_SIGNED.xml")));
-
-                DBOperations.InsertMultipleSigning(signing);
-                MultipleSigning stored = DBOperations.SelectMultipleSigning("user-1", null, null, default(TimeConfig), default(XmlSignatureConfig), default(ZfoSignatureConfig),
-                    default(CommonSignatureConfig), default(FileSignatureConfig), default(PDFSignatureConfig), null, PDFConversionType.None, folder.Dir).Single();
-                Assert.Equal("Jan Tester", stored.SignerCN);
-                FileToSignAndTimestamp storedTxt = stored.FilesToSignAndTimestamp.Single(f => f.OriginalFileName == "zprava.txt");
-                using (Stream signature = storedTxt.GetSignatureStream())
-                    Assert.Equal(File.ReadAllBytes(folder.Path("zprava.txt_SIGNATURE.p7s")), ReadAll(signature));
-            }
-        }
-
-        [Fact]
         public void Sign_PdfVisibleWidgetTwice_SecondWidgetIsPlacedBesideTheFirst()
         {
             string pdf = folder.Pdf("smlouva.pdf");
@@ -365,13 +335,6 @@ namespace Security.Tests
             Assert.False(signing.IsOverallOK);
             Assert.All(signing.FilesToSignAndTimestamp, f => Assert.Equal(FileToSignAndTimestamp.SigningResultEnum.TimestampError, f.SigningResult));
             Assert.All(signing.FilesToSignAndTimestamp, f => Assert.Equal(FileToSignAndTimestamp.TimestampingResultEnum.NoReply, f.TimestampingResult));
-        }
-
-        private static byte[] ReadAll(Stream s)
-        {
-            var ms = new MemoryStream();
-            s.CopyTo(ms);
-            return ms.ToArray();
         }
     }
 }

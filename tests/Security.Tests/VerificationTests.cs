@@ -54,42 +54,20 @@ namespace Security.Tests
             return verification;
         }
 
+        /// <summary>An enveloping signature with its timestamp in a token file of its own: paired, both verified.</summary>
         [Fact]
-        public void Verify_PdfXmlDetachedAndEnvelopingP7s_WithTimestamps_StoredInVerificationBook()
+        public void Verify_EnvelopingP7sWithExternalTimestampToken_TokenVerified()
         {
-            folder.Pdf("smlouva.pdf");
-            folder.Text("data.xml", "<?xml version=\"1.0\"?><faktura><cena>100</cena></faktura>");
-            folder.Text("zprava.txt", "obsah zprávy");
             folder.Text("dopis.txt", "obsah dopisu");
-            Sign(new[] { folder.Path("smlouva.pdf"), folder.Path("data.xml"), folder.Path("zprava.txt") }, true, false);
             Sign(new[] { folder.Path("dopis.txt") }, false, true);
 
-            MultipleVerification verification = Verify(new[] { "zprava.txt_SIGNATURE.p7s", "smlouva_SIGNED.pdf", "data_SIGNED.xml", "zprava.txt",
-                "dopis.txt_SIGNATURE.p7s", "dopis.txt_TIMESTAMP.p7s" });
+            MultipleVerification verification = Verify(new[] { "dopis.txt_SIGNATURE.p7s", "dopis.txt_TIMESTAMP.p7s" });
 
             Assert.Empty(verification.UnpairedFiles);
-            Assert.Equal(new[] { "smlouva_SIGNED.pdf", "data_SIGNED.xml", "zprava.txt", "dopis.txt_SIGNATURE.p7s" },
-                verification.FilesVerifications.Select(f => f.FileName).ToArray());
-            foreach (FileVerification file in verification.FilesVerifications)
-            {
-                SigVerification signature = file.SignaturesVerifications.Single();
-                Assert.True(signature.VerificationResult == VerificationResult.Ok, file.FileName + ": " + signature.VerificationResultMsg);
-                Assert.True(signature.IsIntegrity);
-                CertValidation signer = signature.SigningCertValidations.Single(c => c.IsSignerCert);
-                Assert.True(signer.IsOverallValid && signer.CRLinfo.Value.isNotRevoked, file.FileName);
-            }
-            Assert.True(verification.FilesVerifications[2].SignaturesVerifications[0].Detached);
-            // embedded timestamps of the PDF and the detached signature, the separate token of the enveloping one
-            Assert.Single(verification.FilesVerifications[0].SignaturesVerifications[0].TimestampsVerifications);
-            Assert.Single(verification.FilesVerifications[2].SignaturesVerifications[0].TimestampsVerifications);
-            TmsVerification token = verification.FilesVerifications[3].TimestampsVerifications.Single();
+            FileVerification file = verification.FilesVerifications.Single();
+            Assert.Equal(VerificationResult.Ok, file.SignaturesVerifications.Single().VerificationResult);
+            TmsVerification token = file.TimestampsVerifications.Single();
             Assert.True(token.IsIntegrity && token.VerificationResult == VerificationResult.Ok, token.VerificationResultMsg);
-
-            DBOperations.InsertMultipleVerification(verification);
-            MultipleVerification stored = DBOperations.SelectMultipleVerifications("user-1", default(TimeConfig)).Single();
-            Assert.Equal("ověření", stored.Description);
-            Assert.Equal(verification.FilesVerifications.Select(f => f.FileName), stored.FilesVerifications.Select(f => f.FileName));
-            Assert.All(stored.FilesVerifications, f => Assert.Equal(VerificationResult.Ok, f.GeneralVerifications[0].VerificationResult));
         }
 
         [Fact]

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Windows.Forms;
 using DBLibrary;
 using SBX509;
@@ -38,7 +37,7 @@ namespace Security.Tests
             string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/Services/bin/Debug/net48/Services.exe"));
             string data = Path.Combine(Folder, "data");
             Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" --issue \"" + Folder + "\" " + Port + " \"" + data + "\"") { UseShellExecute = false }).WaitForExit();
-            services = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Port + " \"" + data + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            services = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Port + " \"" + data + "\" --account referent:heslo") { UseShellExecute = false, RedirectStandardOutput = true });
             services.StandardOutput.ReadLine(); // "listening on ..."
         }
 
@@ -174,20 +173,19 @@ namespace Security.Tests
         {
             TestFolder f = run.Folder;
             string data = f.Text("zprava.txt", "obsah zprávy");
-            services.Sign("signer.pfx", true, data, f.Pdf("smlouva.pdf"));
+            string xml = f.Text("data.xml", "<?xml version=\"1.0\"?><faktura><cena>100</cena></faktura>");
+            services.Sign("signer.pfx", true, data, f.Pdf("smlouva.pdf"), xml);
             DBOperations.AddCACert(ProgramHarness.Login, false, services.Ca());
             run.Group("groupVerification");
 
             var done = app.Answer("Ověřování dokončeno", "OK");
             app.Answer("WizardNewVerificationForm", "Ověřit!");
-            var drop = new DataObject(DataFormats.FileDrop, new[] { f.Path("zprava.txt_SIGNATURE.p7s"), data, f.Path("smlouva_SIGNED.pdf") });
-            app.Main.BeginInvoke(new Action(() => typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(app.Main, new object[] { new DragEventArgs(drop, 0, 10, 10, DragDropEffects.Copy, DragDropEffects.Copy) })));
+            app.Main.BeginInvoke(new Action(() => ProgramHarness.Drop(app.Main, f.Path("zprava.txt_SIGNATURE.p7s"), data, f.Path("smlouva_SIGNED.pdf"), f.Path("data_SIGNED.xml"))));
             Assert.True(app.Wait(done, 60));
             run.Settle();
 
             MultipleVerification stored = DBOperations.SelectMultipleVerifications(run.UserGuid, default(TimeConfig)).Single();
-            Assert.Equal(new[] { "smlouva_SIGNED.pdf", "zprava.txt" }, stored.FilesVerifications.Select(x => x.FileName).OrderBy(x => x).ToArray());
+            Assert.Equal(new[] { "data_SIGNED.xml", "smlouva_SIGNED.pdf", "zprava.txt" }, stored.FilesVerifications.Select(x => x.FileName).OrderBy(x => x).ToArray());
             Assert.All(stored.FilesVerifications, x => Assert.Equal(VerificationResult.Ok, x.GeneralVerifications.Single().VerificationResult));
             Assert.True(File.Exists(Path.Combine(run.CrlDir, "crl.example.com\\crl\\testca.crl")));
             Assert.Contains("zprava.txt_SIGNATURE.p7s", run.Shown("verificationPanel1"));
