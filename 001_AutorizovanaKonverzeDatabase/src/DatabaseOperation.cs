@@ -307,7 +307,7 @@ namespace AutorizovanaKonverze.Database
       if (_defaultFolderEL == null)
       {
         ConversionGlobalSettingsXml globalSettings = DatabaseOperation.LoadConversionGlobalSettings();
-        _defaultFolderEL = globalSettings.conversionELdefaultFolder;
+        _defaultFolderEL = globalSettings == null ? null : globalSettings.conversionELdefaultFolder;
       }
 
       return _defaultFolderEL;
@@ -322,7 +322,7 @@ namespace AutorizovanaKonverze.Database
       if (_defaultFolderLE == null)
       {
         ConversionGlobalSettingsXml globalSettings = DatabaseOperation.LoadConversionGlobalSettings();
-        _defaultFolderLE = globalSettings.conversionLEdefaultFolder;
+        _defaultFolderLE = globalSettings == null ? null : globalSettings.conversionLEdefaultFolder;
       }
 
       return _defaultFolderLE;
@@ -346,7 +346,7 @@ namespace AutorizovanaKonverze.Database
       if (_czechpointUrl == null)
       {
         ConversionGlobalSettingsXml globalSettings = DatabaseOperation.LoadConversionGlobalSettings();
-        _czechpointUrl = globalSettings.serviceUrl;
+        _czechpointUrl = globalSettings == null ? null : globalSettings.serviceUrl;
       }
 
       return _czechpointUrl;
@@ -369,7 +369,7 @@ namespace AutorizovanaKonverze.Database
       if (_czechpointCheckUrl == null)
       {
         ConversionGlobalSettingsXml globalSettings = DatabaseOperation.LoadConversionGlobalSettings();
-        _czechpointCheckUrl = globalSettings.checkUrl;
+        _czechpointCheckUrl = globalSettings == null ? null : globalSettings.checkUrl;
       }
 
       return _czechpointCheckUrl;
