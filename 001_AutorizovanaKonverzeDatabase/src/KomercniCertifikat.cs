@@ -58,6 +58,9 @@ namespace AutorizovanaKonverze.Database {
 			}
 			set {
 				if ((this._IdStavCertifikatu != value)) {
+					if (this._Enum_StavCertifikatu.HasLoadedOrAssignedValue) {
+						throw new ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._IdStavCertifikatu = value;
 					this.SendPropertyChanged("IdStavCertifikatu");
