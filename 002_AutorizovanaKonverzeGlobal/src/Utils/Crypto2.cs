@@ -24,7 +24,7 @@ namespace AutorizovanaKonverze.Global.Utils
                 destiny.Write(buf, 0, read);
                 pos = pos + read;
             }
-            while (read == 4096);
+            while (read > 0);
         }
 
         public Crypto2()
