@@ -487,6 +487,11 @@ namespace AutorizovanaKonverze.GUI
         #endregion
         private void gridFiles_BeforeSelectChange(object sender, BeforeSelectChangeEventArgs e)
         {
+            if (_bwConvertFiles.IsBusy)
+            {
+                e.Cancel = true;
+                return;
+            }
             if ((e.NewSelections.Rows.Count > 1))
             {
                 fileDetail.Disable();
@@ -810,6 +815,8 @@ namespace AutorizovanaKonverze.GUI
         }
         private void ConvertSelectedFiles(bool convertAllFiles)
         {
+            if (_bwConvertFiles.IsBusy)
+                return;
             // Edits still in the detail control are saved into the selected file before the files
             // are gathered, so the conversion uses the latest values.
             LoadFileDetailInformation();
@@ -1102,8 +1109,8 @@ namespace AutorizovanaKonverze.GUI
                 savedOK = false;
             }
 
-            // The unencrypted PDF is deleted only after encryption succeeded. On any earlier
-            // failure it stays at saveFile.
+            // The unencrypted PDF is deleted only after encryption succeeded. On any failure
+            // both the unencrypted and the encrypted file are removed below.
             if (savedOK)
             {
                 //Delete temp file
@@ -1112,6 +1119,11 @@ namespace AutorizovanaKonverze.GUI
                     ErrorMessage = "Došlo k chybě při mazání nešifrovaného dokumentu.";
                     savedOK = false;
                 }
+            }
+            if (!savedOK)
+            {
+                DeleteTempFile(saveFile);
+                DeleteTempFile(saveFile + ".dbf");
             }
 
             return savedOK;
