@@ -33,6 +33,10 @@ namespace AutorizovanaKonverze.GUI
         /// Použít default offset z gora.
         /// </summary>
         private static bool useDefaultOffset = true;
+        /// <summary>
+        /// Index stránky, která se tiskne.
+        /// </summary>
+        private static int currentPageIndex = 0;
 
         /// <summary>
         /// Nastaví rozložení dokumentu.
@@ -132,8 +136,7 @@ namespace AutorizovanaKonverze.GUI
             if (pages == null || pages.Count() == 0)
                 return null;
 
-            // Only the first page is returned, so any content that runs past one page is not
-            // printed or previewed.
+            // Only the first page is returned; the PrintPage handler walks all pages itself.
             return pages[0];
         }
 
@@ -197,9 +200,13 @@ namespace AutorizovanaKonverze.GUI
 
             // The report is rebuilt from contentToPrint on every page event, so a preview and then
             // a print each lay the document out again.
-            IProjectionPage page = GenerateReportPage();
-            if (page == null)
+            Report report = CreateReport(contentToPrint);
+            IProjectionPageCollection pages = report.Generate();
+            if (pages == null || pages.Count() == 0)
                 return;
+            if (currentPageIndex >= pages.Count())
+                currentPageIndex = 0;
+            IProjectionPage page = pages[currentPageIndex];
 
             // jakmile mam designed page musim ji presunout pomoci projections do 
             // grafickeho objektu coz nam ulozi spravu.
@@ -209,6 +216,11 @@ namespace AutorizovanaKonverze.GUI
             g.SaveState();
             page.Draw(g);
             g.RestoreState();
+
+            currentPageIndex++;
+            e.HasMorePages = currentPageIndex < pages.Count();
+            if (!e.HasMorePages)
+                currentPageIndex = 0;
         }
 
         /// <summary>
