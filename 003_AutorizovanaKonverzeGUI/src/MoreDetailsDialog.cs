@@ -83,6 +83,7 @@ namespace AutorizovanaKonverze.GUI
             this.MinimizeBox = false;
             this.Name = "MoreDetailsDialog";
             this.Text = "Detail";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MoreDetailsDialog_FormClosing);
             this.ResumeLayout(false);
 
 		}
