@@ -240,6 +240,12 @@ namespace AutorizovanaKonverze.Service
                 // This.TimeStamp must already hold a parsed token from ITimeStamp.GetTimeStamp on
                 // this instance. Clear resets it to null, and FillTSAInfo reads its fields
                 // directly.
+                if (this.TimeStamp == null)
+                {
+                    rv.IsOk = false;
+                    rv.ErrorMessage = "Chybí časové razítko";
+                    return rv;
+                }
                 TSAInfo tSAInfo = this.FillTSAInfo(this.TimeStamp, qualifiedCertificate);
 
                 TSAresponce = XMLoperations.Fill_LE_XML(CurrentResponce, info.Dolozka, info.Evidence, tSAInfo,info.DetailSouboru,out failure);
@@ -434,9 +440,13 @@ namespace AutorizovanaKonverze.Service
                 string TSAData=XMLoperations.GetTimeStampFromXml(this.CurrentResponce);
 
                 byte[] rv;
-                // The decoded bytes are returned even when parsing fails and TimeStamp becomes
-                // null. RegisterConversion then has no token to read.
+                // When parsing fails, TimeStamp becomes null and null is returned instead of the
+                // decoded bytes.
                 this.TimeStamp=ParseTimeSpanResp(TSAData, out rv);
+                if (this.TimeStamp == null)
+                {
+                    return null;
+                }
                 return rv;
 
             }
