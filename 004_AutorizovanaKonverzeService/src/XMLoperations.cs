@@ -565,9 +565,9 @@ namespace AutorizovanaKonverze.Service
                                 // repeated marker costs only one lookup. If the inserted text
                                 // itself contains "[:x:]", it is scanned again on a later pass.
                                 overeni = overeni.Replace(delimTagOpen + zamena + delimTagClose, uzel.InnerText);
-                                // Resumes just past the "[:" that was consumed. The replacement
+                                // Resumes where the consumed marker began. The replacement
                                 // text begins there, so markers that follow it are still found.
-                                startPosition = delimTagOpenPosition;
+                                startPosition = delimTagOpenPosition - delimTagOpen.Length;
                             }
                             else
                             {
