@@ -239,7 +239,7 @@ namespace DBLibrary
 				{
 					// Certificates of unpaired files are skipped; unpaired files carry no
 					// verification data.
-					if (i > 0 && !isUnPairFile)
+					if (i > 0 && !isUnPairFile && !tbl[i - 1].IsVerifiedCertIDNull())
 					{
 						// A certificate that belongs to an inner signature, a timestamp, is routed
 						// to the timestamp: its signer cert becomes tmsSignCert and the rest go to
@@ -329,9 +329,9 @@ namespace DBLibrary
 							}
 							else
 							{
-								// This branch passes verGenFileGuid to Path.Combine with no null
-								// check, unlike the signature branch above.
-								genVerList.Add(new TmsVerification(isSignaturIntegrity, Path.Combine(fileStoreDirectoryName, verGenFileGuid),
+								// This branch, like the signature branch above, passes a null path
+								// when no file guid is stored.
+								genVerList.Add(new TmsVerification(isSignaturIntegrity, verGenFileGuid != null ? Path.Combine(fileStoreDirectoryName, verGenFileGuid) : null,
 									verGenFileN, verGenCreateTime, isSignDetached, sigVerifRes, sigNextVerTime, certList, signCert));
 							}
 							tmsVerList = new List<TmsVerification>();
