@@ -33,7 +33,12 @@ namespace Syneza.SecurePack.PDFCreator
             Process[] ProcArray = Process.GetProcessesByName(m_csProcessName);
             foreach (Process p in ProcArray)
             {
-                p.Kill();
+                try
+                {
+                    p.Kill();
+                }
+                catch (InvalidOperationException) { }
+                catch (System.ComponentModel.Win32Exception) { }
             }
             return ProcArray.Length > 0;
         }
@@ -168,7 +173,7 @@ namespace Syneza.SecurePack.PDFCreator
             s.Timer = m_oTimer;
             s.testProcessPDFCreator = false;
             s.testIsClosePDFCreator = true;
-            while (s.Timer != null)
+            while (s.Timer != null && m_oTimer != null)
             {
                 Thread.Sleep(100);
             }
