@@ -54,12 +54,13 @@ namespace Syneza.SecurePack.PDFCreator
       oooTimStat.EndCount = iEndCount;
 
       // The first tick fires at once, then every 200 ms on a thread-pool thread.
-      m_oTimer = new Timer(DoTestWarningOODialog, oooTimStat, 0, iNextOOHandleTime);
+      m_oTimer = new Timer(DoTestWarningOODialog, oooTimStat, Timeout.Infinite, iNextOOHandleTime);
       oooTimStat.Timer = m_oTimer;
+      m_oTimer.Change(0, iNextOOHandleTime);
 
       // Blocks the calling thread until the callback or StopTimer disposes the timer; checked
       // every 100 ms.
-      while (oooTimStat.Timer != null)
+      while (oooTimStat.Timer != null && m_oTimer != null)
       {
         Thread.Sleep(100);
       }
@@ -90,19 +91,24 @@ namespace Syneza.SecurePack.PDFCreator
     private static void DoTestWarningOODialog(Object state)
     {
       OpenOficeTimStat oooTimStat = (OpenOficeTimStat)state;
-      ++oooTimStat.Count;
-
-      log.WriteLn(string.Format(@"Actual state timer is {0}: {1}", oooTimStat.EndCount, oooTimStat.Count));
-      // Stops on the tick limit or as soon as the window shows; Count is compared exactly, so it
-      // must start below EndCount.
-      if ((oooTimStat.Count == oooTimStat.EndCount) || FindWarningWindow())
+      lock (oooTimStat)
       {
-        log.WriteLn(@"- timer was stoped.");
+        if (oooTimStat.Timer == null)
+          return;
+        ++oooTimStat.Count;
 
-        // Dispose the timer.
-        oooTimStat.Timer.Dispose();
-        // Clearing this is what lets RunTimer's wait loop exit.
-        oooTimStat.Timer = null;
+        log.WriteLn(string.Format(@"Actual state timer is {0}: {1}", oooTimStat.EndCount, oooTimStat.Count));
+        // Stops on the tick limit or as soon as the window shows; Count is compared exactly, so it
+        // must start below EndCount.
+        if ((oooTimStat.Count == oooTimStat.EndCount) || FindWarningWindow())
+        {
+          log.WriteLn(@"- timer was stoped.");
+
+          // Dispose the timer.
+          oooTimStat.Timer.Dispose();
+          // Clearing this is what lets RunTimer's wait loop exit.
+          oooTimStat.Timer = null;
+        }
       }
     }
   }
