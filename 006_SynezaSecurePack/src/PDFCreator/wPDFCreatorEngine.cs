@@ -524,7 +524,7 @@ namespace Syneza.SecurePack.PDFCreator
 
         // A short pause gives the HTML print dialog time to appear before it is searched for.
         Thread.Sleep(300);
-        if (Path.GetExtension(sourcefilename) == ".html" || Path.GetExtension(sourcefilename) == ".htm")
+        if (Path.GetExtension(sourcefilename).ToLower() == ".html" || Path.GetExtension(sourcefilename).ToLower() == ".htm")
         {
           // "#32770" is the standard dialog window class; the first such top-level window found is
           // taken, whichever process owns it.
@@ -826,7 +826,7 @@ namespace Syneza.SecurePack.PDFCreator
         do
         {
         }
-        while (m_PdfCreator.cCountOfPrintjobs != 1);
+        while (m_PdfCreator.cCountOfPrintjobs < 1);
         oDbg.WriteLn(@"- PdfCreator: documents are in queue. ");
 
         //pdfmaker settings: vypalime!
