@@ -163,12 +163,14 @@ namespace Syneza.SecurePack.PdfConversion
                         // GetTempFileName creates an empty file on every call. Appending the
                         // source extension gives a new path, e.g. "tmp1A.tmp" plus ".doc" gives
                         // "tmp1A.tmp.doc", so the engine sees the document type.
-                        string tmpSourceFilePath = System.IO.Path.GetTempFileName() + fi.Extension;
+                        string tmpSourceBase = System.IO.Path.GetTempFileName();
+                        string tmpSourceFilePath = tmpSourceBase + fi.Extension;
                         // Only a bare name is passed; the engine returns the full output path
                         // through ref.
-                        string tmpDesFilePath = System.IO.Path.GetFileNameWithoutExtension(System.IO.Path.GetTempFileName());
+                        string tmpDesBase = System.IO.Path.GetTempFileName();
+                        string tmpDesFilePath = System.IO.Path.GetFileNameWithoutExtension(tmpDesBase);
 
-                        string dir = System.IO.Path.GetDirectoryName(System.IO.Path.GetTempFileName());
+                        string dir = System.IO.Path.GetDirectoryName(tmpDesBase);
 
                         // create vstupniho file dokumentu
                         WIOSupp.BytesToFile(srcdata, tmpSourceFilePath);
@@ -186,6 +188,11 @@ namespace Syneza.SecurePack.PdfConversion
                         {
                             ret = false;
                         }
+
+                        DeleteTempFile(tmpSourceBase);
+                        DeleteTempFile(tmpSourceFilePath);
+                        DeleteTempFile(tmpDesBase);
+                        DeleteTempFile(tmpDesFilePath);
                     }
 
                     dbg.WriteLn("#### end lock section");
@@ -201,10 +208,12 @@ namespace Syneza.SecurePack.PdfConversion
 
                 FileInfo fi = new System.IO.FileInfo(srcfname);
 
-                string tmpSourceFilePath = System.IO.Path.GetTempFileName() + fi.Extension;
-                string tmpDesFilePath = System.IO.Path.GetFileNameWithoutExtension(System.IO.Path.GetTempFileName());
+                string tmpSourceBase = System.IO.Path.GetTempFileName();
+                string tmpSourceFilePath = tmpSourceBase + fi.Extension;
+                string tmpDesBase = System.IO.Path.GetTempFileName();
+                string tmpDesFilePath = System.IO.Path.GetFileNameWithoutExtension(tmpDesBase);
 
-                string dir = System.IO.Path.GetDirectoryName(System.IO.Path.GetTempFileName());
+                string dir = System.IO.Path.GetDirectoryName(tmpDesBase);
 
                 // create vstupniho file dokumentu
                 WIOSupp.BytesToFile(srcdata, tmpSourceFilePath);
@@ -225,6 +234,11 @@ namespace Syneza.SecurePack.PdfConversion
                     ret = false;
                 }
 
+                DeleteTempFile(tmpSourceBase);
+                DeleteTempFile(tmpSourceFilePath);
+                DeleteTempFile(tmpDesBase);
+                DeleteTempFile(tmpDesFilePath);
+
                 dbg.WriteLn("end");
             }
 
@@ -232,5 +246,18 @@ namespace Syneza.SecurePack.PdfConversion
             return ret;
 
         } // konec Conv2Pdf
+
+        private static void DeleteTempFile(string path)
+        {
+            try
+            {
+                if (!string.IsNullOrEmpty(path) && System.IO.Path.IsPathRooted(path) && File.Exists(path))
+                {
+                    File.Delete(path);
+                }
+            }
+            catch (IOException) { }
+            catch (UnauthorizedAccessException) { }
+        }
     }
 }
