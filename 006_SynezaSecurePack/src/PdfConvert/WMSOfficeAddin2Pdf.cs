@@ -22,7 +22,7 @@ namespace Syneza.SecurePack.PdfConvert
         /// <summary>
         /// konstanta obshjaujici typi souboru podporovane konvertorem do PDF pro excel, word se meni dle verze MsOffice
         /// </summary>
-        public const string C_SUPP_XLS_TYPES = "XLS|XLSX|XLSM|XLSB|CVS|XLA";
+        public const string C_SUPP_XLS_TYPES = "XLS|XLSX|XLSM|XLSB|CSV|XLA";
         /// <summary>
         /// konstanta obshjaujici typi souboru podporovane konvertorem do PDF pro obrazky
         /// </summary>
