@@ -130,7 +130,7 @@ namespace SecurePackLibrary
 
         public string Encrypt(string clearText)
         {
-            byte[] clearData = Encoding.ASCII.GetBytes(clearText);
+            byte[] clearData = Encoding.UTF8.GetBytes(clearText);
             string cipherText = Convert.ToBase64String(Encrypt(clearData));
 
             return cipherText;
@@ -212,7 +212,7 @@ namespace SecurePackLibrary
         public string Decrypt(string cipherText)
         {
             byte[] cipherData = Convert.FromBase64String(cipherText);
-            string clearText = Encoding.ASCII.GetString(Decrypt(cipherData));
+            string clearText = Encoding.UTF8.GetString(Decrypt(cipherData));
 
             return clearText;
         }
