@@ -295,8 +295,8 @@ namespace SecurePackLibrary.Signing
                     catch (Exception e)
                     {
                         // Conversion failure is not fatal: the original file is signed and the
-                        // message kept; InnerException is assumed non-null here.
-                        conversionResultMsg = e.InnerException.Message;
+                        // message kept, taken from InnerException when there is one.
+                        conversionResultMsg = e.InnerException != null ? e.InnerException.Message : e.Message;
                     }
                 }
             }
