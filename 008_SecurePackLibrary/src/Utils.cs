@@ -111,7 +111,7 @@ namespace SecurePackLibrary
                 destiny.Write(buf, 0, readNum);
 
                 sumNum += readNum;
-            } while (readNum == 4096);
+            } while (readNum > 0);
         }
 
         public static void CopyBufferToStream(byte[] source, Stream destiny)
