@@ -123,7 +123,8 @@ namespace SecurePackLibrary.Verification
 
             foreach (CertValidation cv in signingCertValidations) 
             {
-                cv.Cert = d[cv.CertThumbprint];
+                if (cv != null)
+                    cv.Cert = d[cv.CertThumbprint];
             }
             
         }
@@ -155,9 +156,9 @@ namespace SecurePackLibrary.Verification
                         certValidation.Validate(verifiedCreationTime);
                         if (certValidation.CRLinfo != null)
                         {
-                            // A comparison with a null nextVerificationTime is always false, so
-                            // this only moves a time that already has a value forward.
-                            if (certValidation.CRLinfo.Value.reliableCRLUpdateTime > nextVerificationTime)
+                            // A null nextVerificationTime takes the first value; after that the
+                            // time only moves forward.
+                            if (!nextVerificationTime.HasValue || certValidation.CRLinfo.Value.reliableCRLUpdateTime > nextVerificationTime)
                             {
                                 nextVerificationTime = certValidation.CRLinfo.Value.reliableCRLUpdateTime;
                             }
@@ -449,8 +450,8 @@ namespace SecurePackLibrary.Verification
 
             foreach (CertValidation cv in signingCertValidations)
             {
-                // A null entry left by a failed validation throws here.
-                if (!cv.IsOverallValid)
+                // A null entry left by a failed validation counts as not valid.
+                if (cv == null || !cv.IsOverallValid)
                 {
                     verificationResult = VerificationResultEnum.NotAllCertificatesAreValid;
                     return;
