@@ -124,7 +124,7 @@ namespace SecurePack.Controls
             if (!File.Exists(this.tbCertFilePath.Value))
               return null;
 
-            file = new FileStream(this.tbCertFilePath.Value, FileMode.Open);
+            file = new FileStream(this.tbCertFilePath.Value, FileMode.Open, FileAccess.Read);
             int fileFormat = TElX509Certificate.DetectCertFileFormat(file);
             file.Position = 0;
 
