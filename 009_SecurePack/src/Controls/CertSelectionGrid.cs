@@ -345,7 +345,11 @@ namespace SecurePack.Controls
         private void ultraGrid1_InitializeRow(object sender, InitializeRowEventArgs e)
         {
             // This is a hard cast, so every bound row must be a CertInStore. Any other list object
-            // throws here, and a null one fails on the switch.
+            // throws here. Rows with no list object, such as group header rows, are skipped.
+            if (e.Row.ListObject == null)
+            {
+                return;
+            }
             var row = (CertInStore) e.Row.ListObject;
 
             switch (row.SelectionType)
