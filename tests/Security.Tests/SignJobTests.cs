@@ -167,6 +167,40 @@ namespace Security.Tests
             }
         }
 
+        /// <summary>A file removed from the sign wizard's list and another one dropped on it: each file is listed and
+        /// signed once.</summary>
+        [Fact]
+        public void SignWizard_FileRemovedAndAnotherAdded_EachSignedOnce()
+        {
+            string pdf = Pdf("seznam.pdf");
+            string removed = Path.Combine(dir, "odebrany.txt"), added = Path.Combine(dir, "pridany.txt");
+            File.WriteAllText(removed, "odebrat");
+            File.WriteAllText(added, "pridat");
+            string description = "list " + Guid.NewGuid().ToString("N");
+
+            WithSettings(SigningTests.Config(PDFSignatureType.Invisible, true, null, false), true, () =>
+            {
+                app.Answer("Opravdu chcete odebrat označené dokumenty?", "Yes");
+                app.Answer("WizardNewSignForm", null, f =>
+                {
+                    ProgramHarness.Type(f, "tbDescription", description);
+                    var items = ProgramHarness.Find<System.Windows.Forms.ListView>(f, "ultraListView1");
+                    items.Items.Cast<ListViewItem>().Single(i => ((FileInfo)((Infragistics.Win.UltraWinListView.UltraListViewItem)i.Tag).Tag).FullName == removed).Selected = true;
+                    f.BeginInvoke((Action)(() =>
+                    {
+                        ProgramHarness.Find<SecurePack.Controls.ListView>(f, "listView1")._ActionDelete();
+                        ProgramHarness.Drop(items, added);
+                        ProgramHarness.Click(f, "Další >");
+                        ProgramHarness.Click(f, "Podepsat!");
+                    }));
+                });
+                RunUntil(() => Drop(pdf, removed), app.Answer("Podepisování dokončeno!", "OK"));
+            });
+
+            Assert.Equal(new[] { "seznam.pdf", "pridany.txt" },
+                Book().Single(m => m.Description == description).FilesToSignAndTimestamp.Select(f => f.OriginalFileName).ToArray());
+        }
+
         /// <summary>The sign wizard refuses to start without a signing certificate.</summary>
         [Fact]
         public void CommandLineSign_WithoutCertificate_IsRefused()

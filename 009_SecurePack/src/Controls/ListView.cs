@@ -377,6 +377,15 @@ namespace SecurePack.Controls
             }
         }
 
+        private static void AddShortcutTarget(List<string> files, string linkPath)
+        {
+            string target = FileUtils2.GetShortcutTarget(linkPath);
+            if (File.Exists(target))
+            {
+                files.Add(target);
+            }
+        }
+
         private void AddDocument(string filename)
         {
             if (!_SelectedFiles.Contains(filename))
@@ -420,7 +429,7 @@ namespace SecurePack.Controls
                         // listed and signed, not the link file.
                         if (FileUtils2.IsLink(filepath))
                         {
-                            filestoinsert.Add(FileUtils2.GetShortcutTarget(filepath));
+                            AddShortcutTarget(filestoinsert, filepath);
                         }
                         else
                         {
@@ -432,7 +441,7 @@ namespace SecurePack.Controls
                 {
                     if (FileUtils2.IsLink(dragdata))
                     {
-                        filestoinsert.Add(FileUtils2.GetShortcutTarget(dragdata));
+                        AddShortcutTarget(filestoinsert, dragdata);
                     }
                     else
                     {
@@ -459,7 +468,7 @@ namespace SecurePack.Controls
                             {
                                 if (FileUtils2.IsLink(filepath))
                                 {
-                                    filestoinsert.Add(FileUtils2.GetShortcutTarget(filepath));
+                                    AddShortcutTarget(filestoinsert, filepath);
                                 }
                                 else
                                 {
@@ -471,7 +480,7 @@ namespace SecurePack.Controls
                         {
                             if (FileUtils2.IsLink(path))
                             {
-                                filestoinsert.Add(FileUtils2.GetShortcutTarget(path));
+                                AddShortcutTarget(filestoinsert, path);
                             }
                             else
                             {
@@ -597,8 +606,8 @@ namespace SecurePack.Controls
 
                 if (UseGlobalShellList)
                 {
-                    // The shared list is given this control's own list object.
-                    SMainForm._Instance.ShellFilesList = this._SelectedFiles;
+                    // The shared list is given a copy of this control's list.
+                    SMainForm._Instance.ShellFilesList = new List<string>(this._SelectedFiles);
                 }
             }
         }
