@@ -232,20 +232,20 @@ namespace SecurePack.Controls
         {
             InitializeComponent();
             this.pbDialogLogo.Image = Properties.Resources.VerisignITLoginLogo;
-            m_User = user;
+            m_User = user ?? new User();
             updates_user = m_User;
 
             if (user != null)
             {
                 m_IsAccountUpdate = true;
                 tbLogin.ReadOnly = true;
-            }
 
-            tbLogin.Value = m_User.Login;
-            tbUserFullName.Value = m_User.FullName;
-            tbForgottenPasswordHint.Value = m_User.ForgottenPasswordHint;
-            tbPassword.Value = m_FakePasswdString;
-            tbPasswordCheck.Value = m_FakePasswdString;
+                tbLogin.Value = m_User.Login;
+                tbUserFullName.Value = m_User.FullName;
+                tbForgottenPasswordHint.Value = m_User.ForgottenPasswordHint;
+                tbPassword.Value = m_FakePasswdString;
+                tbPasswordCheck.Value = m_FakePasswdString;
+            }
 
             btnClose.Focus();
             btnClose.Select();
