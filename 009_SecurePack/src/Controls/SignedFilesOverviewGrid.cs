@@ -122,6 +122,7 @@ namespace SecurePack.Controls
             bMultipleSigning.Columns["TimeType"].Header.Caption = "Zdroj času";
             bMultipleSigning.Columns["TimeType"].Header.VisiblePosition = 2;
             bMultipleSigning.Columns["TimeType"].Width = 120;
+            bMultipleSigning.Columns["TimeType"].Hidden = false;
 
             bMultipleSigning.Columns["SignerCN"].Header.Caption = "Podepisovatel (CN)";
             bMultipleSigning.Columns["SignerCN"].Header.VisiblePosition = 3;
