@@ -264,8 +264,8 @@ namespace SecurePack.Controls
 		public bool _AllowMultiselect
 		{
 			// Returns true only for SelectType.Extended. While selection is disabled
-			// (SelectType.None) this reads false, so re-enabling through _SelectionDisabled always
-			// restores Single.
+			// (SelectType.None) this reads false; re-enabling through _SelectionDisabled uses the
+			// cached field instead.
 			get
 			{
 				if (this.DisplayLayout.Override.SelectTypeRow == Infragistics.Win.UltraWinGrid.SelectType.Extended)
@@ -306,7 +306,7 @@ namespace SecurePack.Controls
 				}
 				else
 				{
-					if (_AllowMultiselect)
+					if (m_AllowMultiselect)
 						this.DisplayLayout.Override.SelectTypeRow = Infragistics.Win.UltraWinGrid.SelectType.Extended;
 					else
 						this.DisplayLayout.Override.SelectTypeRow = Infragistics.Win.UltraWinGrid.SelectType.Single;
