@@ -102,10 +102,8 @@ namespace SecurePack.Controls.Verification
                 bottomPartSizePercentage = 50;
             }
 
-            // Integer division runs first, so the height is truncated. For example, a Height of
-            // 387 gives 387 / 100 = 3, and 3 * 50 = 150 rather than 193. Any Height under 100
-            // gives 0.
-            signatureVerificationDetail1.Height = Height / 100 * bottomPartSizePercentage;
+            // For example, a Height of 387 at 50 percent gives 19350 / 100 = 193.
+            signatureVerificationDetail1.Height = Height * bottomPartSizePercentage / 100;
         }
 
 
@@ -114,17 +112,17 @@ namespace SecurePack.Controls.Verification
         /// </summary>
         private void ultraSplitter1_MouseUp(object sender, MouseEventArgs e)
         {
-            // Below 100, Height / 100 is 0, and the next line would divide by zero.
+            // Below 100, the proportion is not recorded.
             if (Height < 100) { return; }
-            // For example, a detail Height of 226 in a panel of 387 gives 226 / 3 = 75 percent.
-            m_BottomPartSizePercentage = signatureVerificationDetail1.Height / (Height / 100);
+            // For example, a detail Height of 226 in a panel of 387 gives 22600 / 387 = 58 percent.
+            m_BottomPartSizePercentage = signatureVerificationDetail1.Height * 100 / Height;
             if (m_BottomPartSizePercentage < 10 || m_BottomPartSizePercentage > 90)
             {
                 if (m_BottomPartSizePercentage < 10) { m_BottomPartSizePercentage = 10; }
                 if (m_BottomPartSizePercentage > 90) { m_BottomPartSizePercentage = 90; }
                 // The height is only rewritten when the drag left the 10–90 range. Otherwise the
                 // dragged height stays as it is.
-                signatureVerificationDetail1.Height = Height / 100 * m_BottomPartSizePercentage;
+                signatureVerificationDetail1.Height = Height * m_BottomPartSizePercentage / 100;
             }
         }
 
