@@ -137,8 +137,9 @@ namespace SecurePack
             catch (Exception exc)
             {
                 SecurePackCommon.Logging.Log.Error(exc, true);
-                // Any other read failure is logged and the form closes.
-                Close();
+                // Any other read failure is logged and, once the form has a window, the form closes.
+                if (IsHandleCreated)
+                    Close();
             }
             finally
             {
