@@ -1429,9 +1429,10 @@ namespace SecurePack.MainForms
                                 fileOK.Add(FullPath);
                         }
                     }
-
-                    args.FullFilePaths = fileOK;
                 }
+
+                // A cancelled verification leaves fileOK empty, so no file counts as verified.
+                args.FullFilePaths = fileOK;
             }
         }
 
