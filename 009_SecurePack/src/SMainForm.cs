@@ -229,10 +229,10 @@ namespace SecurePack
 
             if (!File.Exists(Paths.GlobalDatabaseDirAndFileName))
             {
-                // The relative source name resolves against the current working directory, not the
-                // executable folder. Copy is only attempted when the target is missing, since
+                // The source name resolves against the executable folder, not the current working
+                // directory. Copy is only attempted when the target is missing, since
                 // File.Copy without overwrite throws on an existing file.
-                File.Copy("SecurePackDB.mdb", Paths.GlobalDatabaseDirAndFileName);
+                File.Copy(Path.Combine(Application.StartupPath, "SecurePackDB.mdb"), Paths.GlobalDatabaseDirAndFileName);
             }
         }
 
