@@ -76,7 +76,14 @@ public class SingleApplication
             }
             else
             {
-              mf.ActivateInstance();
+              try
+              {
+                mf.ActivateInstance();
+              }
+              catch (Exception exc)
+              {
+                // ignorujeme vsechny chyby
+              }
             }
 
             ChannelServices.UnregisterChannel(clientChannel);
