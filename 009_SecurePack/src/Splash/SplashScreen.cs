@@ -49,6 +49,11 @@ namespace SecurePack.Splash
         static Thread ms_oThread = null;
 
         /// <summary>
+        /// Zamek pro registraci a zavreni okna mezi vlakny
+        /// </summary>
+        static readonly object ms_oLock = new object();
+
+        /// <summary>
         /// Kontejner komponent okna
         /// </summary>
         private System.ComponentModel.IContainer components = null;
@@ -262,8 +267,16 @@ namespace SecurePack.Splash
         {
             // The form is created on the splash thread, so its controls and timer belong to that
             // thread and its loop.
-            SplashScreen.ms_frmSplash = new SplashScreen();
-            Application.Run(SplashScreen.ms_frmSplash);
+            SplashScreen frmSplash = new SplashScreen();
+            lock (SplashScreen.ms_oLock)
+            {
+                // If CloseForm already ran for this thread, the form fades out instead of registering.
+                if (SplashScreen.ms_oThread == Thread.CurrentThread)
+                    SplashScreen.ms_frmSplash = frmSplash;
+                else
+                    frmSplash.m_dblOpacityIncrement = -frmSplash.m_dblOpacityDecrement;
+            }
+            Application.Run(frmSplash);
         }
 
         /// <summary>
@@ -273,13 +286,16 @@ namespace SecurePack.Splash
         /// </summary>
         public static void CloseForm()
         {
-            if (SplashScreen.ms_frmSplash != null && !SplashScreen.ms_frmSplash.IsDisposed)
+            lock (SplashScreen.ms_oLock)
             {
-                ms_frmSplash.m_dblOpacityIncrement = -ms_frmSplash.m_dblOpacityDecrement;
-            }
+                if (SplashScreen.ms_frmSplash != null && !SplashScreen.ms_frmSplash.IsDisposed)
+                {
+                    ms_frmSplash.m_dblOpacityIncrement = -ms_frmSplash.m_dblOpacityDecrement;
+                }
 
-            SplashScreen.ms_oThread = null;
-            SplashScreen.ms_frmSplash = null;
+                SplashScreen.ms_oThread = null;
+                SplashScreen.ms_frmSplash = null;
+            }
         }
 
         /// <summary>
