@@ -197,7 +197,7 @@ namespace SecurePack
                                 if((counter == 2) && (recOrder == 0))
                                 {
                                     this.Add(key, value);
-                                    counter = 0;
+                                    counter = -1;
                                 }
                             }
                             break;

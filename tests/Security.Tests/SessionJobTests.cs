@@ -89,19 +89,31 @@ namespace Security.Tests
             Assert.Contains("Heslo není správné", refused.Seen);
         }
 
-        /// <summary>A right password with "přihlašovat automaticky" logs in and remembers the user for the next start.</summary>
+        /// <summary>A right password with "přihlašovat automaticky" logs in and remembers the user for the next start,
+        /// also after another Windows account's automatic login stored before it.</summary>
         [Fact]
         public void Login_AutoLoginRemembered()
         {
+            const string otherWindowsUser = "S-1-5-21-1-2-3-1001";
             try
             {
+                app.Invoke(() =>
+                {
+                    SMainForm._Instance._ConfigGlobal.Users.ClearUsersAutoLogging();
+                    SMainForm._Instance._ConfigGlobal.Users.AutoLoggingUsers[otherWindowsUser] = Guid.NewGuid().ToString();
+                });
                 Assert.Null(Login(ProgramHarness.Password, true).Seen);
                 var users = ConfigGlobal.Load().Users;
                 Assert.Equal(users.FindUserByLogin(ProgramHarness.Login).UserGuid, users.GetAutoLoggingUser());
             }
             finally
             {
-                app.Invoke(() => { SMainForm._Instance._ConfigGlobal.Users.ClearUsersAutoLogging(); SMainForm._Instance._ConfigGlobal.Save(); });
+                app.Invoke(() =>
+                {
+                    SMainForm._Instance._ConfigGlobal.Users.AutoLoggingUsers.Remove(otherWindowsUser);
+                    SMainForm._Instance._ConfigGlobal.Users.ClearUsersAutoLogging();
+                    SMainForm._Instance._ConfigGlobal.Save();
+                });
             }
         }
 
