@@ -16,7 +16,7 @@ using VerificationResult = SecurePackLibrary.Verification.GeneralVerification.Ve
 
 namespace Security.Tests
 {
-    /// <summary>Qualified CA list (job 13) and custom CA certificates (job 14) in the running program.</summary>
+    /// <summary>Qualified CA list and custom CA certificates in the running program.</summary>
     [Collection("Program")]
     public class CertificateJobTests : IClassFixture<VerifyServices>, IDisposable
     {
@@ -46,7 +46,7 @@ namespace Security.Tests
             });
         }
 
-        /// <summary>Job 13: the signer's CA is in no list, so verifying downloads the country's qualified CAs
+        /// <summary>The signer's CA is in no list, so verifying downloads the country's qualified CAs
         /// (CertIQ, the stand-in's /qca/CZ); they are stored and listed under the QCA group, by country.</summary>
         [Fact]
         public void SignerCaMissing_QualifiedCasDownloadedAndListedByCountry()
@@ -106,7 +106,7 @@ namespace Security.Tests
             Assert.Contains("CN=" + row, shown);
         }
 
-        /// <summary>Job 14: two CA certificates (DER and PEM) and a file that is no certificate are added
+        /// <summary>Two CA certificates (DER and PEM) and a file that is no certificate are added
         /// through the file dialog; the certificates are listed, the other file is left out; the territory
         /// filter, the detail and removing one work.</summary>
         [Fact]

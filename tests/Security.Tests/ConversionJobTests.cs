@@ -21,7 +21,7 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>
-    /// Authorized conversion (jobs 15-19) in the running program against the services stand-in (Czech POINT
+    /// Authorized conversion in the running program against the services stand-in (Czech POINT
     /// account referent/heslo): the main window's tools, its conversion books and its settings window.
     /// </summary>
     [Collection("Program")]
@@ -43,7 +43,7 @@ namespace Security.Tests
             DatabaseOperation.SaveConversionGlobalSettings(settings);
             DatabaseOperation.ResetCachedSettings();
             // the logged-in user in the conversion database (as its creation puts it there; the harness may have
-            // found the account made by an earlier run), its Czech POINT account and commercial certificate (job 19 sets them in the settings window)
+            // found the account made by an earlier run), its Czech POINT account and commercial certificate (the settings window's test sets them)
             DatabaseOperation.SynchroniseUser(ProgramHarness.Login, ProgramHarness.FullName);
             DatabaseOperation.SaveCzechpointSettings(ProgramHarness.Login, "referent", "heslo");
             DatabaseOperation.AddCommercialCertificate(ProgramHarness.Login, Thumbprint, Pfx, "test");
@@ -102,7 +102,7 @@ namespace Security.Tests
             return pages;
         }
 
-        /// <summary>Job 15: the EL tool's dialog has each dropped file verified first (the main window's
+        /// <summary>The EL tool's dialog has each dropped file verified first (the main window's
         /// verification wizard): the signed PDF is converted and listed in the EL book, the unsigned one is refused.</summary>
         [Fact]
         public void ElConversion_SignedPdfConvertedUnsignedRefused_ListedInElBook()
@@ -123,7 +123,7 @@ namespace Security.Tests
             Assert.Contains(Path.GetFileName(signed), run.Shown("conversionBookEL"));
         }
 
-        /// <summary>Job 16: with a qualified certificate registered (the program checks it against its hidden
+        /// <summary>With a qualified certificate registered (the program checks it against its hidden
         /// list of Czech authorities, so the test begins behind that check), the LE tool's conversion stores the
         /// PDF signed with it and timestamped by the service.</summary>
         [Fact]
@@ -147,7 +147,7 @@ namespace Security.Tests
             Assert.Contains("adbe.pkcs7", text);
         }
 
-        /// <summary>Job 17: the Scan tool scans two pages (WIA stand-in), Ukončit opens the LE conversion with
+        /// <summary>The Scan tool scans two pages (WIA stand-in), Ukončit opens the LE conversion with
         /// the scan (MainForm.ScanFile), which is stored with the clause page.</summary>
         [Fact]
         public void Scan_TwoPagesFromScanner_ThenLeConversionOfTheScan()
@@ -194,7 +194,7 @@ namespace Security.Tests
             Assert.Equal(3, Pages(Stored(row.idKonverze)));
         }
 
-        /// <summary>Job 18: a conversion of the EL book on the main window, its detail (tool
+        /// <summary>A conversion of the EL book on the main window, its detail (tool
         /// ShowAuthorizedConversionDetail): the clause's print preview and its print on the default printer.</summary>
         [Fact]
         public void ConversionBook_DetailOfSelectedConversion_PreviewAndPrintOfClause()
@@ -272,7 +272,7 @@ namespace Security.Tests
             return jobs.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length;
         }
 
-        /// <summary>Job 19: Změnit nastavení > the Autorizovaná konverze tab (service URL, default EL folder) and the
+        /// <summary>Změnit nastavení > the Autorizovaná konverze tab (service URL, default EL folder) and the
         /// Czech POINT tab (login, password, commercial certificate from the store) > Uložit; a new EL
         /// conversion then lists the PDFs of the default folder.</summary>
         [Fact]

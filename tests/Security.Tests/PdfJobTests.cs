@@ -9,7 +9,7 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>
-    /// Job 12 in the program: the engine chosen in the PDF group's navigator (OpenOffice.org, served by
+    /// PDF conversion in the program: the engine chosen in the PDF group's navigator (OpenOffice.org, served by
     /// LibreOffice behind the UNO stand-in) and the conversion panel's "Konvertovat do PDF".
     /// Needs OpenOffice.org registered on the machine (HKLM\SOFTWARE\OpenOffice.org, as its installer does).
     /// </summary>
@@ -43,7 +43,7 @@ namespace Security.Tests
             list._SelectedFiles = files.ToList();
         }
 
-        /// <summary>Job 12: a Word document and a text file become PDFs beside them; a type the engine does not take is left out.</summary>
+        /// <summary>A Word document and a text file become PDFs beside them; a type the engine does not take is left out.</summary>
         [Fact]
         public void Convert_WithOpenOfficeEngine_WritesPdfsOfSupportedFiles()
         {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Security.Tests
 {
-    /// <summary>Start and session (jobs 1-4 and 6) through the running program (ProgramHarness).</summary>
+    /// <summary>Start and session through the running program (ProgramHarness).</summary>
     [Collection("Program")]
     public class SessionJobTests
     {
@@ -17,7 +17,7 @@ namespace Security.Tests
 
         public SessionJobTests(ProgramHarness app) { this.app = app; }
 
-        /// <summary>Job 1: after licence and login the main window shows the user, explorer groups and ribbon.</summary>
+        /// <summary>After licence and login the main window shows the user, explorer groups and ribbon.</summary>
         [Fact]
         public void Start_LogsInAndShowsMainWindow()
         {
@@ -26,7 +26,7 @@ namespace Security.Tests
             Assert.True(app.Invoke(() => ProgramHarness.All(app.Main).OfType<ToolStrip>().Any(t => t.Items.ContainsKey("RibbonTab_ribbonTabCommon"))));
         }
 
-        /// <summary>Job 2: a second SecurePack.exe started with "&lt;file&gt; V" hands the file over IPC to this
+        /// <summary>A second SecurePack.exe started with "&lt;file&gt; V" hands the file over IPC to this
         /// instance, which opens the verification wizard with the file.</summary>
         [Fact]
         public void SecondInstance_FileOpensVerificationWizard()
@@ -48,7 +48,7 @@ namespace Security.Tests
             Assert.True(listed);
         }
 
-        /// <summary>Job 3: a new account through NewUserForm is saved and synchronised into the conversion database.</summary>
+        /// <summary>A new account through NewUserForm is saved and synchronised into the conversion database.</summary>
         [Fact]
         public void AccountAdd_SavedAndSynchronised()
         {
@@ -134,7 +134,7 @@ namespace Security.Tests
             return refused;
         }
 
-        /// <summary>Job 4: toolLicence offers the trial with its days left; OK keeps the trial.</summary>
+        /// <summary>ToolLicence offers the trial with its days left; OK keeps the trial.</summary>
         [Fact]
         public void Licence_TrialChosen()
         {
@@ -170,7 +170,7 @@ namespace Security.Tests
             }
         }
 
-        /// <summary>Job 6: About shows the version; the tray menu restores the window to the kept size.</summary>
+        /// <summary>About shows the version; the tray menu restores the window to the kept size.</summary>
         [Fact]
         public void AboutAndTrayRestore()
         {

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Security.Tests
 {
-    /// <summary>Settings, error log and the update check (jobs 5, 7, 8) through the running program.</summary>
+    /// <summary>Settings, error log and the update check through the running program.</summary>
     [Collection("Program")]
     public class SettingsJobTests
     {
@@ -25,7 +25,7 @@ namespace Security.Tests
             return ProgramHarness.All(ProgramHarness.Find<Control>(root, name)).OfType<CheckBox>().First().Checked;
         }
 
-        /// <summary>Job 5: a setting saved in SettingsEditForm is in the user's config when reloaded and in the
+        /// <summary>A setting saved in SettingsEditForm is in the user's config when reloaded and in the
         /// read-only view of groupSettings.</summary>
         [Fact]
         public void Settings_SavedReloadedAndShown()
@@ -71,7 +71,7 @@ namespace Security.Tests
             }
         }
 
-        /// <summary>Job 7: the error log shows the user's log; send by mail writes an .eml with the log attached;
+        /// <summary>The error log shows the user's log; send by mail writes an .eml with the log attached;
         /// delete empties it.</summary>
         [Fact]
         public void ErrorLog_ViewMailAndDelete()
@@ -115,7 +115,7 @@ namespace Security.Tests
             return text;
         }
 
-        /// <summary>Job 8: the version file of the services stand-in names a newer version.</summary>
+        /// <summary>The version file of the services stand-in names a newer version.</summary>
         [Fact]
         public void CheckForNewVersion_NewerFound()
         {

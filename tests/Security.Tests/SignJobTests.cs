@@ -15,7 +15,7 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>
-    /// Jobs 9 and 10 run in the program: the sign wizard (WizardNewSignForm/Panel) opened by a drop or by the
+    /// Signing and export run in the program: the sign wizard (WizardNewSignForm/Panel) opened by a drop or by the
     /// command line, the signature book and its navigator, and the export of signed files.
     /// </summary>
     [Collection("Program")]
@@ -131,7 +131,7 @@ namespace Security.Tests
             ProgramHarness.Drop(app.Main, files);
         }
 
-        /// <summary>Job 9: a PDF and an XML dropped on the sign group are signed with the certificate and the timestamp
+        /// <summary>A PDF and an XML dropped on the sign group are signed with the certificate and the timestamp
         /// authority of the settings; the action lands in the signature book and its navigator counts it.</summary>
         [Fact]
         public void DroppedPdfAndXml_SignedWithTimestamp_ShownInSignatureBook()
@@ -224,7 +224,7 @@ namespace Security.Tests
             Assert.True(cancelled.Done);
         }
 
-        /// <summary>Job 10: the export writes the chosen kinds of files of the book, numbered by action and file.</summary>
+        /// <summary>The export writes the chosen kinds of files of the book, numbered by action and file.</summary>
         [Fact]
         public void Export_WritesOriginalSignedAndSignatureFilesOfTheBook()
         {

@@ -146,7 +146,7 @@ namespace Security.Tests
         }
     }
 
-    /// <summary>Verifying files (job 11) in the running program (ProgramHarness).</summary>
+    /// <summary>Verifying files in the running program (ProgramHarness).</summary>
     [Collection("Program")]
     public class VerifyJobTests : IClassFixture<VerifyServices>, IDisposable
     {
@@ -166,7 +166,7 @@ namespace Security.Tests
             run.Dispose();
         }
 
-        /// <summary>Job 11: files dropped on the verification group go through the wizard; the signer's CA is a
+        /// <summary>Files dropped on the verification group go through the wizard; the signer's CA is a
         /// custom CA, its CRL comes through the proxy setting; the action is stored and shown in the book.</summary>
         [Fact]
         public void DroppedFiles_VerifiedStoredAndShownInVerificationBook()
