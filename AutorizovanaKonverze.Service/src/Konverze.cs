@@ -366,11 +366,11 @@ namespace AutorizovanaKonverze.Service
         }
 
 
-        private static TimeStampResponse ParseTimeSpanResp(string TimeSpan,out byte[] bytes)
+        private static TimeStampResponse ParseTimeStampResp(string TSAData,out byte[] bytes)
         {
             // Base64 decoding happens outside the try block, so malformed input throws
             // FormatException. Only a failure of TimeStampResponse parsing yields null.
-            bytes = Convert.FromBase64String(TimeSpan);
+            bytes = Convert.FromBase64String(TSAData);
             TimeStampResponse resp = null;
             try {
             resp = new TimeStampResponse(bytes);
@@ -442,7 +442,7 @@ namespace AutorizovanaKonverze.Service
                 byte[] rv;
                 // When parsing fails, TimeStamp becomes null and null is returned instead of the
                 // decoded bytes.
-                this.TimeStamp=ParseTimeSpanResp(TSAData, out rv);
+                this.TimeStamp=ParseTimeStampResp(TSAData, out rv);
                 if (this.TimeStamp == null)
                 {
                     return null;
