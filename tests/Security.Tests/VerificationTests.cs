@@ -45,12 +45,12 @@ namespace Security.Tests
             Assert.True(signing.IsOverallOK);
         }
 
-        private MultipleVerification Verify(string[] files, MultipleVerification.MultipleVerificationPairingEventHandler pairing = null)
+        private MultipleVerification Verify(string[] files, MultipleVerification.MultipleVerificationPairingEventHandler pairing = null, TElX509Certificate root = null)
         {
             var verification = new MultipleVerification("user-1", "ověření", files.Select(folder.Path).ToArray(), new TimeConfig { TimeType = TimeType.LocalMachine });
             if (pairing != null)
                 verification.UnpairedFilesAppeared += pairing;
-            Assert.True(verification.Verify(new[] { TestPki.Instance.TelCa() }));
+            Assert.True(verification.Verify(new[] { root ?? TestPki.Instance.TelCa() }));
             return verification;
         }
 
@@ -89,6 +89,25 @@ namespace Security.Tests
             SigVerification stranger = verification.FilesVerifications[1].SignaturesVerifications.Single();
             Assert.Equal(VerificationResult.NotAllCertificatesAreValid, stranger.VerificationResult);
             Assert.False(stranger.SigningCertValidations.Single(c => c.IsSignerCert).IsTrusted);
+        }
+
+        /// <summary>A signer whose issuing CA fails its own integrity check is not overall valid.</summary>
+        [Fact]
+        public void Verify_IssuerFailsIntegrity_NotAllCertificatesValid()
+        {
+            folder.Text("c.txt", "c");
+            Sign(new[] { folder.Path("c.txt") }, false, false);
+            byte[] ca = TestPki.Instance.CaCert.GetEncoded();
+            ca[ca.Length - 1] ^= 1; // the CA's own signature
+            var brokenCa = new TElX509Certificate();
+            brokenCa.LoadFromBuffer(ca);
+
+            SigVerification signature = Verify(new[] { "c.txt_SIGNATURE.p7s" }, null, brokenCa).FilesVerifications.Single().SignaturesVerifications.Single();
+
+            CertValidation signer = signature.SigningCertValidations.Single(c => c.IsSignerCert);
+            Assert.False(signer.IssuerCertValidation.IsIntegrity);
+            Assert.False(signer.IsOverallValid);
+            Assert.Equal(VerificationResult.NotAllCertificatesAreValid, signature.VerificationResult);
         }
 
         [Fact]

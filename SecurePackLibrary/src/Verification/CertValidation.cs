@@ -340,9 +340,6 @@ namespace SecurePackLibrary.Verification
         {
             get
             {
-                if (issuedCertValidation != null)
-                    return true;
-
                 bool issuerCertValidationIsOverallValid = (issuerCertValidation == null || issuerCertValidation.IsOverallValid);
                 
                 bool isExistAltMechanism = _CRLinfo.CRLUniformResourceIdentifier != null;
