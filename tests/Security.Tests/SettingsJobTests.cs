@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using SecurePack;
 using SecurePackCommon.Logging;
 using Xunit;
@@ -43,6 +44,51 @@ namespace Security.Tests
             }
             finally
             {
+                app.Invoke(() => { before.Save(); app.Main._ConfigUser = before; });
+            }
+        }
+
+        /// <summary>Declining to save without a signing certificate leaves the saved config as it was.</summary>
+        [Fact]
+        public void Settings_NoCertificateDeclined_NotSaved()
+        {
+            var before = ConfigUser.Load();
+            var noCertificate = ConfigUser.Load();
+            noCertificate.Config.Signature.SignerCertificate.CurrentCertThumbprint = null;
+            noCertificate.Save();
+            app.Answer("SettingsEditForm", "Uložit nastavení", f => ProgramHarness.Check(f, "chkMaximizeAfterStartUp", !before.Config.Misc.StartMaximized));
+            var declined = app.Answer("Není vybrán certifikát pro podpis", "No");
+            app.Answer("SettingsEditForm", "Zavřít");
+            try
+            {
+                app.ClickTool("toolSettingsActionEditSettings");
+                Assert.True(declined.Done);
+                Assert.Equal(before.Config.Misc.StartMaximized, ConfigUser.Load().Config.Misc.StartMaximized);
+            }
+            finally
+            {
+                app.Invoke(() => { before.Save(); app.Main._ConfigUser = before; });
+            }
+        }
+
+        /// <summary>An existing autostart entry (the Run key) shows as on in a newly made settings panel.</summary>
+        [Fact]
+        public void Settings_AutostartEntryShown()
+        {
+            var before = ConfigUser.Load();
+            RegistryKey run = Registry.CurrentUser.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
+            run.SetValue("VerisignIT", "SecurePack.exe");
+            try
+            {
+                Assert.True(app.Invoke(() =>
+                {
+                    using (var panel = new SecurePack.Controls.Settings.SettingsPanel())
+                        return ShownChecked(panel, "chkStartWithWindows");
+                }));
+            }
+            finally
+            {
+                run.DeleteValue("VerisignIT", false);
                 app.Invoke(() => { before.Save(); app.Main._ConfigUser = before; });
             }
         }

@@ -24,8 +24,6 @@ namespace SecurePack.Controls.Settings
 
             InitializeComponent();
 
-            _LoadSettings();
-            
             try
             {
                 // The key is opened writable. A SecurityException leaves rkApp null, which
@@ -38,6 +36,8 @@ namespace SecurePack.Controls.Settings
             {
                 Log.Error(exc);
             }
+
+            _LoadSettings();
         }
 
 
@@ -97,6 +97,19 @@ namespace SecurePack.Controls.Settings
             conf.Integration.IntegrateToWindows = integrationTabPanel1._IntegrateToWindows;
            
 
+            // Check Signature Certificate 
+            if (string.IsNullOrEmpty(conf.Signature.SignerCertificate.CurrentCertThumbprint))
+            {
+                // The key must match the tab Key set in the designer.
+                this.ultraTabControl1.SelectedTab = this.ultraTabControl1.Tabs["tabSignatureSettings"];
+                this.ultraTabControl1.ActiveTab = this.ultraTabControl1.SelectedTab;
+                if (MessageBox.Show("Není vybrán certifikát pro podpis! Přesto uložit nastavení?", "Nastavení",
+                    MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
+                {
+                    return false;
+                }
+            }
+
             // This replaces the whole Config with a fresh one, so any field not copied from a tab
             // above keeps the default of a new Config.
             m_Config.Config = conf;
@@ -127,26 +140,12 @@ namespace SecurePack.Controls.Settings
                 MessageBox.Show("Nemáte práva zápisu do registru Windows!", "Chyba", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
-            // The file is written here, before the certificate and NTP checks. A false return from
-            // those checks still leaves it saved, and only the two sub-panel saves below are
-            // skipped.
+            // The file is written here, before the NTP check. A false return from that check still
+            // leaves it saved, and only the two sub-panel saves below are skipped.
             m_Config.InitialConfigSavedByUser = true;
             bool bRes = m_Config.Save();
 
             SMainForm._Instance._ConfigUser = m_Config;
-
-            // Check Signature Certificate 
-            if (string.IsNullOrEmpty(m_Config.Config.Signature.SignerCertificate.CurrentCertThumbprint))
-            {
-                // The key must match the tab Key set in the designer.
-                this.ultraTabControl1.SelectedTab = this.ultraTabControl1.Tabs["tabSignatureSettings"];
-                this.ultraTabControl1.ActiveTab = this.ultraTabControl1.SelectedTab;
-                if (MessageBox.Show("Není vybrán certifikát pro podpis! Přesto uložit nastavení?", "Nastavení",
-                    MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
-                {
-                    return false;
-                }
-            }
 
             // Check NTP server
             if (m_Config.Config.Misc.TimeConfig.TimeType == TimeType.NTP)
