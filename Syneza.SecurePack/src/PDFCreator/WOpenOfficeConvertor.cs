@@ -321,10 +321,10 @@ XLS + "|" + XLSX + "|" +
 
                     // try load document
                     unoidl.com.sun.star.lang.XComponent oDoc = initDocument(oDesktop, PathConverter(sourcefilename), "_blank");
-                    // help to prevent bad file access
-                    while (oDoc == null)
+                    // help to prevent bad file access: the office returns null for a document it cannot load
+                    if (oDoc == null)
                     {
-                        System.Threading.Thread.Sleep(500);
+                        throw new Exception("Soubor " + sourcefilename + " se nepodařilo načíst.");
                     }
 
                     // output document
